@@ -1,0 +1,1340 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Security;
+using CefSharp;
+using CefSharp.Internals;
+using std;
+
+internal partial class Module1
+{
+    internal static unsafe void bnb([In] gy* p, gy* _Right)
+    {
+        // When the source's capacity field is below 8 the text sits in the inline buffer, so the
+        // characters are copied; otherwise the heap pointer is taken over instead of copying the
+        // text.
+        if ((uint)(*(int*)bdo((hf*)_Right)) < 8u)
+        {
+            // Copies length plus one characters so the terminating null travels with the text.
+            bbz((char*)bdl((hf*)p), (char*)bdl((hf*)_Right), (uint)(*(int*)cig((hf*)_Right) + 1));
+        }
+        else
+        {
+            // Hands the source's heap pointer to the target through the allocator helper; the
+            // source's buffer slot is zeroed next so the pointer is owned by one object only.
+            bcr(cim((hf*)p), bdj((char**)bdl((hf*)p)), (char**)bdl((hf*)_Right));
+            *(int*)bdl((hf*)_Right) = 0;
+        }
+        *(int*)cig((hf*)p) = *(int*)cig((hf*)_Right);
+        *(int*)bdo((hf*)p) = *(int*)bdo((hf*)_Right);
+        // Resets the source to an empty state after its contents have moved, so its later
+        // destruction frees nothing the target now owns.
+        bds(_Right, false, 0u);
+    }
+
+    /// <summary>
+    /// Returns its argument unchanged; the caller receives the same object, which is then eligible
+    /// to be moved from.
+    /// </summary>
+    internal static unsafe gy* bnc([In] gy* _Arg)
+    {
+        gy* p = _Arg;
+        return p;
+    }
+
+
+    internal static unsafe void bnj([In] fr* p)
+    {
+        bni((fs*)p);
+    }
+
+    internal static unsafe void bnk([In] el* p)
+    {
+        bpw((fm*)p);
+    }
+
+    internal static unsafe void bnl([In] CefRenderProcessHandler* p, [In] aw* extra_info)
+    {
+        ams(extra_info);
+    }
+
+    internal static unsafe void bnm([In] CefRenderProcessHandler* p)
+    {
+    }
+
+    internal static unsafe void bnn([In] CefRenderProcessHandler* p, [In] en* browser)
+    {
+        aza(browser);
+    }
+
+    internal static unsafe void bno([In] CefRenderProcessHandler* p, [In] en* browser)
+    {
+        aza(browser);
+    }
+
+
+    internal static unsafe void bnw([In] ep* p)
+    {
+        bpu((fi*)p);
+    }
+
+    internal static unsafe void bnx([In] eq* p)
+    {
+        bpt((fh*)p);
+    }
+
+    internal static unsafe void bny([In] es* p)
+    {
+        bps((ff*)p);
+    }
+
+    internal static unsafe void bnz([In] CefApp* p, [In] ay* process_type, [In] el* command_line)
+    {
+        bnk(command_line);
+    }
+
+    internal static unsafe void boa([In] CefApp* p, [In] ev* registrar)
+    {
+        beu(registrar);
+    }
+
+    internal static unsafe void boe([In] ew* p)
+    {
+        bpp((fb*)p);
+    }
+
+    internal static unsafe void bof([In] ex* p)
+    {
+        bpo((fa*)p);
+    }
+
+    internal static unsafe void boi([In] CefAppUnmanagedWrapper* p)
+    {
+        // The wrapper pointer is shifted back 56 bytes to the object start and forward 48 to its
+        // reference count, so the count lives 8 bytes before this interface pointer.
+        bee((CefRefCount*)((nint)p - 56 + 48));
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool bok([In] CefAppUnmanagedWrapper* p)
+    {
+        // Uses the same 56-then-48 offset as the add-reference path; both must agree or the wrong
+        // memory is counted.
+        bool result = bdx((CefRefCount*)((nint)p - 56 + 48));
+        return result;
+    }
+
+    internal static unsafe void bon([In] CefApp* p)
+    {
+    }
+
+    internal static unsafe void bop([In] CefRenderProcessHandler* p)
+    {
+    }
+
+    internal static unsafe void boq([In] CefAppUnmanagedWrapper* p)
+    {
+        // The destructor runs on the object 56 bytes past this pointer, then the base part at the
+        // same address is torn down; derived before base.
+        boh((CefAppUnmanagedWrapper*)((nint)p + 56));
+        beh((CefBase*)((nint)p + 56));
+    }
+
+    internal static unsafe void bot([In] ko* p)
+    {
+        bov((kp*)p);
+    }
+
+    [SpecialName]
+    internal static unsafe ko* bou([In] ko* p, [In] ko* A_0)
+    {
+        bow((kp*)p, (kp*)A_0);
+        return p;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static unsafe void box([In] ib* p)
+    {
+        // The native slot holds a GCHandle stored as a 32-bit integer; this layout only
+        // round-trips where pointers are 32 bits wide.
+        IntPtr intPtr = new IntPtr(*(int*)p);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        // Freeing the handle releases the managed object for collection; the slot is zeroed so a
+        // second free or a later read does not reuse a stale handle.
+        gCHandle.Free();
+        *(int*)p = 0;
+    }
+
+    [SecuritySafeCritical]
+    [DebuggerStepThrough]
+    internal static unsafe ib* boy([In] ib* p)
+    {
+        // Allocates a handle with no target so the slot is valid before any object is assigned;
+        // setters later replace the target in place.
+        IntPtr intPtr = (IntPtr)GCHandle.Alloc((object)null);
+        *(int*)p = (int)intPtr;
+        return p;
+    }
+
+    [SecuritySafeCritical]
+    internal static unsafe List<CefCustomScheme> boz([In] ic* p)
+    {
+        // Returns whatever the handle currently points at, which is null until a list has been
+        // assigned through the setter.
+        List<CefCustomScheme> result = null;
+        IntPtr intPtr = new IntPtr(*(int*)p);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        result = (List<CefCustomScheme>)gCHandle.Target;
+        return result;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static unsafe ic* bpa([In] ic* p, [In] List<CefCustomScheme> t)
+    {
+        ic* result = null;
+        IntPtr intPtr = new IntPtr(*(int*)p);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        // Replaces the target of the existing handle rather than allocating a new one, so the
+        // handle value in the native slot stays the same.
+        gCHandle.Target = t;
+        result = p;
+        return result;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static unsafe void bpb([In] ic* p)
+    {
+        IntPtr intPtr = new IntPtr(*(int*)p);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        // The slot must have been set up by the matching allocator; freeing a zero or already
+        // freed handle throws.
+        gCHandle.Free();
+        *(int*)p = 0;
+    }
+
+    [SecuritySafeCritical]
+    [DebuggerStepThrough]
+    internal static unsafe ic* bpc([In] ic* p)
+    {
+        IntPtr intPtr = (IntPtr)GCHandle.Alloc((object)null);
+        *(int*)p = (int)intPtr;
+        return p;
+    }
+
+
+    [SecuritySafeCritical]
+    internal static unsafe List<CefExtension> bpd([In] ie* p)
+    {
+        List<CefExtension> result = null;
+        // The slot stores the handle as a 32-bit integer and is turned back into a handle before
+        // its target is read.
+        IntPtr intPtr = new IntPtr(*(int*)p);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        result = (List<CefExtension>)gCHandle.Target;
+        return result;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static unsafe ie* bpe([In] ie* p, [In] List<CefExtension> t)
+    {
+        ie* result = null;
+        IntPtr intPtr = new IntPtr(*(int*)p);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        // The handle keeps the extension list alive for as long as the native slot owns it.
+        gCHandle.Target = t;
+        result = p;
+        return result;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static unsafe void bpf([In] ie* p)
+    {
+        IntPtr intPtr = new IntPtr(*(int*)p);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        gCHandle.Free();
+        *(int*)p = 0;
+    }
+
+    [DebuggerStepThrough]
+    [SecuritySafeCritical]
+    internal static unsafe ie* bpg([In] ie* p)
+    {
+        IntPtr intPtr = (IntPtr)GCHandle.Alloc((object)null);
+        *(int*)p = (int)intPtr;
+        return p;
+    }
+
+    [SecuritySafeCritical]
+    internal static unsafe ConcurrentDictionary<int, CefBrowserWrapper> bph([In] ig* p)
+    {
+        // The browser map is read through the handle each time, so callers see the object last
+        // stored with the setter.
+        ConcurrentDictionary<int, CefBrowserWrapper> result = null;
+        IntPtr intPtr = new IntPtr(*(int*)p);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        result = (ConcurrentDictionary<int, CefBrowserWrapper>)gCHandle.Target;
+        return result;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static unsafe ig* bpi([In] ig* p, [In] ConcurrentDictionary<int, CefBrowserWrapper> t)
+    {
+        ig* result = null;
+        IntPtr intPtr = new IntPtr(*(int*)p);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        // Storing the map in the existing handle keeps the handle value constant for native code
+        // that already copied the slot.
+        gCHandle.Target = t;
+        result = p;
+        return result;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static unsafe void bpj([In] ig* p)
+    {
+        IntPtr intPtr = new IntPtr(*(int*)p);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        // After this call the map can be collected unless other references remain.
+        gCHandle.Free();
+        *(int*)p = 0;
+    }
+
+    [DebuggerStepThrough]
+    [SecuritySafeCritical]
+    internal static unsafe ig* bpk([In] ig* p)
+    {
+        IntPtr intPtr = (IntPtr)GCHandle.Alloc((object)null);
+        *(int*)p = (int)intPtr;
+        return p;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static unsafe ih* bpl([In] ih* p, [In] Action<CefBrowserWrapper> t)
+    {
+        ih* result = null;
+        IntPtr intPtr = new IntPtr(*(int*)p);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        // The callback delegate is pinned behind the handle so it is not collected while native
+        // code can still call through the slot.
+        gCHandle.Target = t;
+        result = p;
+        return result;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static unsafe void bpm([In] ih* p)
+    {
+        IntPtr intPtr = new IntPtr(*(int*)p);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        // The delegate is released here; any native caller using the slot after this point finds a
+        // zero handle.
+        gCHandle.Free();
+        *(int*)p = 0;
+    }
+
+    [SecuritySafeCritical]
+    [DebuggerStepThrough]
+    internal static unsafe ih* bpn([In] ih* p)
+    {
+        IntPtr intPtr = (IntPtr)GCHandle.Alloc((object)null);
+        *(int*)p = (int)intPtr;
+        return p;
+    }
+
+    internal static unsafe ex* bpq([In] ex* r, [In] CefBrowserProcessHandler* p)
+    {
+        bpx((fa*)r, p);
+        return r;
+    }
+
+    internal static unsafe ew* bpr(ew* r, [In] CefResourceBundleHandler* p)
+    {
+        bpy((fb*)r, p);
+        return r;
+    }
+
+    internal static unsafe ko* bou(ko* r, CefApp* p)
+    {
+        bow((kp*)r, p);
+        return r;
+    }
+
+    internal static unsafe ep* bpv(ep* r, CefLoadHandler* p)
+    {
+        bpz((fi*)r, p);
+        return r;
+    }
+
+    internal static unsafe void bqe(_cef_main_args_t* s)
+    {
+    }
+
+    internal static unsafe void bqf(kq* p)
+    {
+        nint obj;
+        if (p != null)
+        {
+            // Native fields start 4 bytes into the wrapper; the first 4 bytes are not part of the
+            // copied structure.
+            nint num = (nint)p + 4;
+            obj = num;
+        }
+        else
+        {
+            obj = 0;
+        }
+        // Clears the 4-byte argument structure before the flag at offset 8 is reset, leaving the
+        // wrapper empty and not owning any data.
+        memset((void*)obj, 0, 4u);
+        *(int*)((nint)p + 8) = 0;
+        nint obj2;
+        if (p != null)
+        {
+            nint num2 = (nint)p + 4;
+            obj2 = num2;
+        }
+        else
+        {
+            obj2 = 0;
+        }
+        bqe((_cef_main_args_t*)obj2);
+    }
+
+    internal static unsafe void bqi([In] _cef_main_args_t* s)
+    {
+    }
+
+    internal static unsafe void bqj([In] _cef_main_args_t* s)
+    {
+        bqi(s);
+    }
+
+    internal static unsafe void bql([In] CefMainArgs* p)
+    {
+        bqk((kq*)p);
+    }
+
+    [SecuritySafeCritical]
+    internal static unsafe JavascriptCallbackRegistry bqq([In] gp* p)
+    {
+        JavascriptCallbackRegistry result = null;
+        IntPtr intPtr = new IntPtr(*(int*)p);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        result = (JavascriptCallbackRegistry)gCHandle.Target;
+        return result;
+    }
+
+    [SecuritySafeCritical]
+    internal static unsafe Func<object[], BrowserProcessResponse> bqr([In] ik* p)
+    {
+        Func<object[], BrowserProcessResponse> result = null;
+        IntPtr intPtr = new IntPtr(*(int*)p);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        result = (Func<object[], BrowserProcessResponse>)gCHandle.Target;
+        return result;
+    }
+
+    internal static unsafe void bqw([In] JavascriptPropertyHandler* p)
+    {
+        // The reference count lies 8 bytes before this interface pointer (back 24, forward 16),
+        // the same pattern as the app wrapper with different offsets.
+        bee((CefRefCount*)((nint)p - 24 + 16));
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool bqy(JavascriptPropertyHandler* p)
+    {
+        // Must use the same 24-then-16 offset as the add-reference call so both touch one counter.
+        bool result = bdx((CefRefCount*)((nint)p - 24 + 16));
+        return result;
+    }
+
+    internal static unsafe void brb([In] CefV8Accessor* p)
+    {
+    }
+
+    internal static unsafe void brc([In] JavascriptPropertyHandler* p)
+    {
+        // Runs the derived destructor on the object 24 bytes past this pointer before the base
+        // part at that address.
+        bqt((JavascriptPropertyHandler*)((nint)p + 24));
+        beh((CefBase*)((nint)p + 24));
+    }
+
+    [SecuritySafeCritical]
+    internal static unsafe Func<string, object, BrowserProcessResponse> bre([In] ii* p)
+    {
+        Func<string, object, BrowserProcessResponse> result = null;
+        IntPtr intPtr = new IntPtr(*(int*)p);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        result = (Func<string, object, BrowserProcessResponse>)gCHandle.Target;
+        return result;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static unsafe ii* brf([In] ii* p, [In] Func<string, object, BrowserProcessResponse> t)
+    {
+        ii* result = null;
+        // Reuses the existing handle; the native slot keeps the same value while the function it
+        // points at changes.
+        IntPtr intPtr = new IntPtr(*(int*)p);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        gCHandle.Target = t;
+        result = p;
+        return result;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static unsafe void brg([In] ii* p)
+    {
+        IntPtr intPtr = new IntPtr(*(int*)p);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        // Frees the handle and zeroes the slot so the function may be collected and the slot is
+        // not used again.
+        gCHandle.Free();
+        *(int*)p = 0;
+    }
+
+    [DebuggerStepThrough]
+    [SecuritySafeCritical]
+    internal static unsafe ii* brh([In] ii* p)
+    {
+        IntPtr intPtr = (IntPtr)GCHandle.Alloc((object)null);
+        *(int*)p = (int)intPtr;
+        return p;
+    }
+
+
+    [SecuritySafeCritical]
+    internal static unsafe Func<string, BrowserProcessResponse> bri([In] ij* p)
+    {
+        Func<string, BrowserProcessResponse> result = null;
+        IntPtr intPtr = new IntPtr(*(int*)p);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        result = (Func<string, BrowserProcessResponse>)gCHandle.Target;
+        return result;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static unsafe ij* brj([In] ij* p, [In] Func<string, BrowserProcessResponse> t)
+    {
+        ij* result = null;
+        // Same handle reuse as the other setters: only the target is swapped.
+        IntPtr intPtr = new IntPtr(*(int*)p);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        gCHandle.Target = t;
+        result = p;
+        return result;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static unsafe void brk([In] ij* p)
+    {
+        IntPtr intPtr = new IntPtr(*(int*)p);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        gCHandle.Free();
+        *(int*)p = 0;
+    }
+
+    [SecuritySafeCritical]
+    [DebuggerStepThrough]
+    internal static unsafe ij* brl([In] ij* p)
+    {
+        IntPtr intPtr = (IntPtr)GCHandle.Alloc((object)null);
+        *(int*)p = (int)intPtr;
+        return p;
+    }
+
+    internal static unsafe void brs(exception_ptr* p)
+    {
+        // Destroys the stored exception object; the pointer must not be used afterwards without a
+        // fresh copy.
+        __ExceptionPtrDestroy((void*)p);
+    }
+
+    [SpecialName]
+    internal static unsafe exception_ptr* brt(exception_ptr* p, exception_ptr* _Rhs)
+    {
+        // Copies the exception pointer so both holders share the same exception; each must be
+        // destroyed separately.
+        __ExceptionPtrCopy((void*)p, (void*)_Rhs);
+        return p;
+    }
+
+    [SpecialName]
+    internal static unsafe _Container_base12* arq(_Container_base12* p, _Container_base12* A_0)
+    {
+        *(int*)p = 0;
+        return p;
+    }
+
+    [SpecialName]
+    internal static unsafe ll* bru(ll* p, ll* A_0)
+    {
+        return p;
+    }
+
+    internal static unsafe void brv(_cef_point_t* s)
+    {
+    }
+
+    internal static unsafe void brw([In] _cef_point_t* s)
+    {
+    }
+
+    internal static unsafe void bsa(CefPoint* p)
+    {
+        bua((mh*)p);
+    }
+
+    internal static unsafe void bsb([In] _cef_rect_t* s)
+    {
+    }
+
+    internal static unsafe void bsc(_cef_rect_t* s)
+    {
+    }
+
+    internal static unsafe void bsg(CefRect* p)
+    {
+        bty((mg*)p);
+    }
+
+    internal static unsafe void bsh([In] _cef_size_t* s)
+    {
+    }
+
+    internal static unsafe void bsi([In] _cef_size_t* s)
+    {
+    }
+
+    internal static unsafe void bsm(CefSize* p)
+    {
+        btw((ft*)p);
+    }
+
+    internal static unsafe void bsn([In] _cef_draggable_region_t* s)
+    {
+    }
+
+    internal static unsafe void bso(_cef_draggable_region_t* s)
+    {
+    }
+
+    internal static unsafe void bss(CefDraggableRegion* p)
+    {
+        btu((mf*)p);
+    }
+
+    internal static unsafe void bst([In] _cef_screen_info_t* s)
+    {
+    }
+
+    internal static unsafe void bsu([In] _cef_screen_info_t* s)
+    {
+    }
+
+    internal static unsafe void bsy(CefScreenInfo* p)
+    {
+        bts((me*)p);
+    }
+
+    internal static unsafe void bsz([In] _cef_page_range_t* s)
+    {
+    }
+
+    internal static unsafe void bta(_cef_page_range_t* s)
+    {
+    }
+
+    internal static unsafe void bte([In] CefPageRange* p)
+    {
+        btq((md*)p);
+    }
+
+    internal static unsafe void btf([In] _cef_main_args_t* src, [In] _cef_main_args_t* target, [In][MarshalAs(UnmanagedType.U1)] bool copy)
+    {
+        *(int*)target = *(int*)src;
+    }
+
+    internal static unsafe void btg(_cef_window_info_t* s)
+    {
+    }
+
+    internal static unsafe void bth([In] _cef_window_info_t* s)
+    {
+        // Clears the string field at offset 4 of the window info, which releases its text buffer
+        // if the structure owned one.
+        cef_string_utf16_clear((_cef_string_utf16_t*)((nint)s + 4));
+    }
+
+    internal static unsafe void bti([In] _cef_window_info_t* src, [In] _cef_window_info_t* target, [In][MarshalAs(UnmanagedType.U1)] bool copy)
+    {
+        *(int*)target = *(int*)src;
+        // The copy flag decides whether the text is duplicated into the target or the target only
+        // points at the source's buffer; with false the source must outlive the target.
+        cef_string_utf16_set(*(int*)((nint)src + 4), (uint)(*(int*)((nint)src + 8)), (_cef_string_utf16_t*)((nint)target + 4), copy ? 1 : 0);
+        *((int*)((void*)target) + 4) = *((int*)((void*)src) + 4);
+        *((int*)((void*)target) + 5) = *((int*)((void*)src) + 5);
+        *((int*)((void*)target) + 6) = *((int*)((void*)src) + 6);
+        *((int*)((void*)target) + 7) = *((int*)((void*)src) + 7);
+        *((int*)((void*)target) + 8) = *((int*)((void*)src) + 8);
+        *((int*)((void*)target) + 9) = *((int*)((void*)src) + 9);
+        *((int*)((void*)target) + 10) = *((int*)((void*)src) + 10);
+        *((int*)((void*)target) + 11) = *((int*)((void*)src) + 11);
+        *((int*)((void*)target) + 12) = *((int*)((void*)src) + 12);
+        *((int*)((void*)target) + 13) = *((int*)((void*)src) + 13);
+    }
+
+    internal static unsafe void btl([In] CefWindowInfo* p)
+    {
+        bto((mc*)p);
+    }
+
+    [SpecialName]
+    internal static unsafe lv* btm(lv* p, lv* A_0)
+    {
+        return p;
+    }
+
+    internal static unsafe void bui(mx* p)
+    {
+        buk((mz*)p);
+    }
+
+    internal static unsafe void buj(my* p)
+    {
+        bum((na*)p);
+    }
+
+    internal static unsafe void buk(mz* p)
+    {
+        buo((nb*)p);
+    }
+
+    [SpecialName]
+    internal static unsafe mx* bul(mx* p, mx* A_0)
+    {
+        bup((mz*)p, (mz*)A_0);
+        return p;
+    }
+
+    internal static unsafe void bum(na* p)
+    {
+        buq((nc*)p);
+    }
+
+
+    [SpecialName]
+    internal static unsafe my* bun(my* p, my* A_0)
+    {
+        bur((na*)p, (na*)A_0);
+        return p;
+    }
+
+    internal static unsafe void buo(nb* p)
+    {
+        bnh((_Iterator_base12*)p);
+    }
+
+    internal static unsafe void buq(nc* p)
+    {
+        bnh((_Iterator_base12*)p);
+    }
+
+    [SpecialName]
+    internal static unsafe nb* bus(nb* p, nb* A_0)
+    {
+        blg((_Iterator_base12*)p, (_Iterator_base12*)A_0);
+        return p;
+    }
+
+    [SpecialName]
+    internal static unsafe nc* but(nc* p, nc* A_0)
+    {
+        blg((_Iterator_base12*)p, (_Iterator_base12*)A_0);
+        return p;
+    }
+
+    internal static unsafe void buu(_cef_window_info_t* s)
+    {
+        bth(s);
+    }
+
+    internal static unsafe void buv(mc* p)
+    {
+        nint obj;
+        if (p != null)
+        {
+            nint num = (nint)p + 4;
+            obj = num;
+        }
+        else
+        {
+            obj = 0;
+        }
+        // Zeroes the 56-byte window info that starts at offset 4; the flag at offset 60 is reset
+        // right after so the wrapper owns nothing.
+        memset((void*)obj, 0, 56u);
+        *(int*)((nint)p + 60) = 0;
+        nint obj2;
+        if (p != null)
+        {
+            nint num2 = (nint)p + 4;
+            obj2 = num2;
+        }
+        else
+        {
+            obj2 = 0;
+        }
+        btg((_cef_window_info_t*)obj2);
+    }
+
+    internal static unsafe mc* buw(mc* p, [In] _cef_window_info_t* s)
+    {
+        // Copies with the copy flag set, so the wrapper gets its own string buffer rather than
+        // sharing the source's.
+        bvq(p, s, true);
+        mc* result = p;
+        return result;
+    }
+
+    internal static unsafe mc* buw(mc* p, mc* s)
+    {
+        // A null source gives a null structure pointer, which is then passed straight to the copy.
+        nint obj;
+        if (s != null)
+        {
+            nint num = (nint)s + 4;
+            obj = num;
+        }
+        else
+        {
+            obj = 0;
+        }
+        mc* result = buw(p, (_cef_window_info_t*)obj);
+        return result;
+    }
+
+    internal static unsafe kq* bux(kq* p, _cef_main_args_t* s)
+    {
+        // Copies with ownership requested; the main-args copy takes only its first word and
+        // ignores the flag.
+        bvr(p, s, true);
+        kq* result = p;
+        return result;
+    }
+
+    internal static unsafe kq* bux(kq* p, kq* s)
+    {
+        nint obj;
+        if (s != null)
+        {
+            nint num = (nint)s + 4;
+            obj = num;
+        }
+        else
+        {
+            obj = 0;
+        }
+        kq* result = bux(p, (_cef_main_args_t*)obj);
+        return result;
+    }
+
+    internal static unsafe void buy(_cef_page_range_t* s)
+    {
+        bta(s);
+    }
+
+    internal static unsafe void buz(md* p)
+    {
+        nint obj;
+        if (p != null)
+        {
+            nint num = (nint)p + 4;
+            obj = num;
+        }
+        else
+        {
+            obj = 0;
+        }
+        // The page range is 8 bytes, two ints, starting at offset 4; the flag follows at offset
+        // 12.
+        memset((void*)obj, 0, 8u);
+        *(int*)((nint)p + 12) = 0;
+        nint obj2;
+        if (p != null)
+        {
+            nint num2 = (nint)p + 4;
+            obj2 = num2;
+        }
+        else
+        {
+            obj2 = 0;
+        }
+        bsz((_cef_page_range_t*)obj2);
+    }
+
+    internal static unsafe md* bva(md* p, _cef_page_range_t* s)
+    {
+        bvs(p, s, true);
+        md* result = p;
+        return result;
+    }
+
+    internal static unsafe md* bva(md* p, md* s)
+    {
+        nint obj;
+        if (s != null)
+        {
+            nint num = (nint)s + 4;
+            obj = num;
+        }
+        else
+        {
+            obj = 0;
+        }
+        md* result = bva(p, (_cef_page_range_t*)obj);
+        return result;
+    }
+
+    internal static unsafe void bvb(_cef_screen_info_t* s)
+    {
+        bsu(s);
+    }
+
+    internal static unsafe void bvc(me* p)
+    {
+        nint obj;
+        if (p != null)
+        {
+            nint num = (nint)p + 4;
+            obj = num;
+        }
+        else
+        {
+            obj = 0;
+        }
+        // The screen info occupies 48 bytes at offset 4, with the flag at 52.
+        memset((void*)obj, 0, 48u);
+        *(int*)((nint)p + 52) = 0;
+        nint obj2;
+        if (p != null)
+        {
+            nint num2 = (nint)p + 4;
+            obj2 = num2;
+        }
+        else
+        {
+            obj2 = 0;
+        }
+        bst((_cef_screen_info_t*)obj2);
+    }
+
+    internal static unsafe me* bvd(me* p, _cef_screen_info_t* s)
+    {
+        bvt(p, s, true);
+        me* result = p;
+        return result;
+    }
+
+    internal static unsafe me* bvd(me* p, me* s)
+    {
+        nint obj;
+        if (s != null)
+        {
+            nint num = (nint)s + 4;
+            obj = num;
+        }
+        else
+        {
+            obj = 0;
+        }
+        me* result = bvd(p, (_cef_screen_info_t*)obj);
+        return result;
+    }
+
+    internal static unsafe void bve(_cef_draggable_region_t* s)
+    {
+        bso(s);
+    }
+
+    internal static unsafe void bvf(mf* p)
+    {
+        nint obj;
+        if (p != null)
+        {
+            nint num = (nint)p + 4;
+            obj = num;
+        }
+        else
+        {
+            obj = 0;
+        }
+        // The draggable region occupies 20 bytes at offset 4, with the flag at 24.
+        memset((void*)obj, 0, 20u);
+        *(int*)((nint)p + 24) = 0;
+        nint obj2;
+        if (p != null)
+        {
+            nint num2 = (nint)p + 4;
+            obj2 = num2;
+        }
+        else
+        {
+            obj2 = 0;
+        }
+        bsn((_cef_draggable_region_t*)obj2);
+    }
+
+    internal static unsafe mf* bvg(mf* p, _cef_draggable_region_t* s)
+    {
+        bvu(p, s, true);
+        mf* result = p;
+        return result;
+    }
+
+    internal static unsafe mf* bvg(mf* p, mf* s)
+    {
+        nint obj;
+        if (s != null)
+        {
+            nint num = (nint)s + 4;
+            obj = num;
+        }
+        else
+        {
+            obj = 0;
+        }
+        mf* result = bvg(p, (_cef_draggable_region_t*)obj);
+        return result;
+    }
+
+    internal static unsafe void bvh(_cef_size_t* s)
+    {
+        bsi(s);
+    }
+
+    internal static unsafe void bvi(ft* p)
+    {
+        nint obj;
+        if (p != null)
+        {
+            nint num = (nint)p + 4;
+            obj = num;
+        }
+        else
+        {
+            obj = 0;
+        }
+        // The size is 8 bytes, width and height, at offset 4; the flag is at 12.
+        memset((void*)obj, 0, 8u);
+        *(int*)((nint)p + 12) = 0;
+        nint obj2;
+        if (p != null)
+        {
+            nint num2 = (nint)p + 4;
+            obj2 = num2;
+        }
+        else
+        {
+            obj2 = 0;
+        }
+        bsh((_cef_size_t*)obj2);
+    }
+
+    internal static unsafe ft* bvj(ft* p, _cef_size_t* s)
+    {
+        bvv(p, s, true);
+        ft* result = p;
+        return result;
+    }
+
+    internal static unsafe ft* bvj(ft* p, ft* s)
+    {
+        nint obj;
+        if (s != null)
+        {
+            nint num = (nint)s + 4;
+            obj = num;
+        }
+        else
+        {
+            obj = 0;
+        }
+        ft* result = bvj(p, (_cef_size_t*)obj);
+        return result;
+    }
+
+    internal static unsafe void bvk(_cef_rect_t* s)
+    {
+        bsc(s);
+    }
+
+    internal static unsafe void bvl(mg* p)
+    {
+        nint obj;
+        if (p != null)
+        {
+            nint num = (nint)p + 4;
+            obj = num;
+        }
+        else
+        {
+            obj = 0;
+        }
+        // The rectangle is 16 bytes, four ints, at offset 4; the flag is at 20.
+        memset((void*)obj, 0, 16u);
+        *(int*)((nint)p + 20) = 0;
+        nint obj2;
+        if (p != null)
+        {
+            nint num2 = (nint)p + 4;
+            obj2 = num2;
+        }
+        else
+        {
+            obj2 = 0;
+        }
+        bsb((_cef_rect_t*)obj2);
+    }
+
+    internal static unsafe mg* bvm(mg* p, _cef_rect_t* s)
+    {
+        bvw(p, s, true);
+        mg* result = p;
+        return result;
+    }
+
+    internal static unsafe mg* bvm(mg* p, mg* s)
+    {
+        nint obj;
+        if (s != null)
+        {
+            nint num = (nint)s + 4;
+            obj = num;
+        }
+        else
+        {
+            obj = 0;
+        }
+        mg* result = bvm(p, (_cef_rect_t*)obj);
+        return result;
+    }
+
+    internal static unsafe void bvn(_cef_point_t* s)
+    {
+        brw(s);
+    }
+
+    internal static unsafe void bvo(mh* p)
+    {
+        nint obj;
+        if (p != null)
+        {
+            nint num = (nint)p + 4;
+            obj = num;
+        }
+        else
+        {
+            obj = 0;
+        }
+        // The point is 8 bytes at offset 4; the flag is at 12.
+        memset((void*)obj, 0, 8u);
+        *(int*)((nint)p + 12) = 0;
+        nint obj2;
+        if (p != null)
+        {
+            nint num2 = (nint)p + 4;
+            obj2 = num2;
+        }
+        else
+        {
+            obj2 = 0;
+        }
+        brv((_cef_point_t*)obj2);
+    }
+
+    internal static unsafe mh* bvp(mh* p, _cef_point_t* s)
+    {
+        bvx(p, s, true);
+        mh* result = p;
+        return result;
+    }
+
+    internal static unsafe mh* bvp(mh* p, mh* s)
+    {
+        nint obj;
+        if (s != null)
+        {
+            nint num = (nint)s + 4;
+            obj = num;
+        }
+        else
+        {
+            obj = 0;
+        }
+        mh* result = bvp(p, (_cef_point_t*)obj);
+        return result;
+    }
+
+    internal static unsafe void bvq(mc* p, [In] _cef_window_info_t* source, [In][MarshalAs(UnmanagedType.U1)] bool copy)
+    {
+        nint obj;
+        if (p != null)
+        {
+            nint num = (nint)p + 4;
+            obj = num;
+        }
+        else
+        {
+            obj = 0;
+        }
+        // Copies into the structure embedded at offset 4 of the wrapper; a null wrapper yields a
+        // null target.
+        bti(source, (_cef_window_info_t*)obj, copy);
+    }
+
+    internal static unsafe void bvr([In] kq* p, [In] _cef_main_args_t* source, [In][MarshalAs(UnmanagedType.U1)] bool copy)
+    {
+        nint obj;
+        if (p != null)
+        {
+            nint num = (nint)p + 4;
+            obj = num;
+        }
+        else
+        {
+            obj = 0;
+        }
+        btf(source, (_cef_main_args_t*)obj, copy);
+    }
+
+    internal static unsafe void bvs(md* p, _cef_page_range_t* source, [MarshalAs(UnmanagedType.U1)] bool copy)
+    {
+        nint obj;
+        if (p != null)
+        {
+            nint num = (nint)p + 4;
+            obj = num;
+        }
+        else
+        {
+            obj = 0;
+        }
+        btb(source, (_cef_page_range_t*)obj, copy);
+    }
+
+    internal static unsafe void bvt(me* p, _cef_screen_info_t* source, [MarshalAs(UnmanagedType.U1)] bool copy)
+    {
+        nint obj;
+        if (p != null)
+        {
+            nint num = (nint)p + 4;
+            obj = num;
+        }
+        else
+        {
+            obj = 0;
+        }
+        bsv(source, (_cef_screen_info_t*)obj, copy);
+    }
+
+    internal static unsafe void bvu(mf* p, _cef_draggable_region_t* source, [MarshalAs(UnmanagedType.U1)] bool copy)
+    {
+        nint obj;
+        if (p != null)
+        {
+            nint num = (nint)p + 4;
+            obj = num;
+        }
+        else
+        {
+            obj = 0;
+        }
+        bsp(source, (_cef_draggable_region_t*)obj, copy);
+    }
+
+    internal static unsafe void bvv(ft* p, [In] _cef_size_t* source, [In][MarshalAs(UnmanagedType.U1)] bool copy)
+    {
+        nint obj;
+        if (p != null)
+        {
+            nint num = (nint)p + 4;
+            obj = num;
+        }
+        else
+        {
+            obj = 0;
+        }
+        bsj(source, (_cef_size_t*)obj, copy);
+    }
+
+    internal static unsafe void bvw(mg* p, [In] _cef_rect_t* source, [MarshalAs(UnmanagedType.U1)] bool copy)
+    {
+        nint obj;
+        if (p != null)
+        {
+            nint num = (nint)p + 4;
+            obj = num;
+        }
+        else
+        {
+            obj = 0;
+        }
+        bsd(source, (_cef_rect_t*)obj, copy);
+    }
+
+    internal static unsafe void bvx(mh* p, [In] _cef_point_t* source, [In][MarshalAs(UnmanagedType.U1)] bool copy)
+    {
+        nint obj;
+        if (p != null)
+        {
+            nint num = (nint)p + 4;
+            obj = num;
+        }
+        else
+        {
+            obj = 0;
+        }
+        brx(source, (_cef_point_t*)obj, copy);
+    }
+
+    [SpecialName]
+    internal static unsafe dy* aro(dy* p, dy* A_0)
+    {
+        return p;
+    }
+
+    internal static unsafe CefV8Value* bwc(fy* p)
+    {
+        // Reads the raw pointer held in the first word; no reference is added, so the caller does
+        // not gain ownership.
+        CefV8Value* result = (CefV8Value*)(*(int*)p);
+        return result;
+    }
+
+    internal static unsafe cu* bwe(cu* p, [In] cu* _Right)
+    {
+        // Only the source is passed on; the target is returned unchanged.
+        anm(_Right);
+        cu* result = p;
+        return result;
+    }
+}
