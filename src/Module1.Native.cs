@@ -1,0 +1,60 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Threading;
+using std;
+
+// The native helpers that src/Module1.cs calls, in its 32-bit x86 layout.
+internal partial class Module1
+{
+    [DllImport("libc")]
+    internal static extern unsafe void* memset(void* dest, int c, nuint count);
+
+    // The wide string (gy, value part hf): union at 0, length at 16, capacity at 20.
+
+    internal static unsafe void* bdl(hf* p)
+    {
+        return p;
+    }
+
+    internal static unsafe void* cig(hf* p)
+    {
+        return (void*)((nint)p + 16);
+    }
+
+    internal static unsafe void* bdo(hf* p)
+    {
+        return (void*)((nint)p + 20);
+    }
+
+    internal static unsafe void bbz(char* dst, char* src, uint count)
+    {
+        Buffer.MemoryCopy(src, dst, count * 2L, count * 2L);
+    }
+
+    // The allocator is empty, so the string's own address stands for it.
+    internal static unsafe void* cim(hf* p)
+    {
+        return p;
+    }
+
+    internal static unsafe char** bdj(char** p)
+    {
+        return p;
+    }
+
+    internal static unsafe void bcr(void* al, char** slot, char** from)
+    {
+        *slot = *from;
+    }
+
+    internal static unsafe void bds(gy* p, [MarshalAs(UnmanagedType.U1)] bool _Built, uint _Newsize)
+    {
+        // Back to the inline state; the only caller has already handed the text on, so nothing
+        // is freed here.
+        *(int*)bdo((hf*)p) = 7;
+        *(int*)cig((hf*)p) = (int)_Newsize;
+        ((char*)bdl((hf*)p))[_Newsize] = '\0';
+    }
+
+}
