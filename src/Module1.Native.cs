@@ -57,4 +57,38 @@ internal partial class Module1
         ((char*)bdl((hf*)p))[_Newsize] = '\0';
     }
 
+    // Reference counts and teardown of the app wrapper and the property handler.
+
+    internal static unsafe void bee(CefRefCount* p)
+    {
+        Interlocked.Increment(ref *(int*)p);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool bdx(CefRefCount* p)
+    {
+        return Interlocked.Decrement(ref *(int*)p) == 0;
+    }
+
+    internal static unsafe void boh(CefAppUnmanagedWrapper* p)
+    {
+        // Slots: browser callback at 4, browser map at 8, schemes at 12, extensions at 16; members
+        // are freed last first.
+        bpf((ie*)((nint)p + 16));
+        bpb((ic*)((nint)p + 12));
+        bpj((ig*)((nint)p + 8));
+        bpm((ih*)((nint)p + 4));
+    }
+
+    internal static unsafe void bqt(JavascriptPropertyHandler* p)
+    {
+        // Getter slot at 4, setter slot at 8, freed last first.
+        brg((ii*)((nint)p + 8));
+        brk((ij*)((nint)p + 4));
+    }
+
+    internal static unsafe void beh(CefBase* p)
+    {
+    }
+
 }
