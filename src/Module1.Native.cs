@@ -91,4 +91,125 @@ internal partial class Module1
     {
     }
 
+    // Engine objects: the first word is the address of the function table, whose slot 0 is
+    // AddRef and slot 1 Release. A null object is skipped.
+
+    internal static unsafe void bwa(void* o)
+    {
+        if (o != null)
+        {
+            ((delegate* unmanaged[Cdecl]<void*, void>)(*(void***)o)[0])(o);
+        }
+    }
+
+    internal static unsafe void bwb(void* o)
+    {
+        if (o != null)
+        {
+            ((delegate* unmanaged[Cdecl]<void*, int>)(*(void***)o)[1])(o);
+        }
+    }
+
+    // Holders keep the object's address in their first 4 bytes.
+
+    internal static unsafe kp* bow(kp* p, CefApp* o)
+    {
+        *(int*)p = (int)o;
+        bwa(o);
+        return p;
+    }
+
+    internal static unsafe fa* bpx(fa* p, CefBrowserProcessHandler* o)
+    {
+        *(int*)p = (int)o;
+        bwa(o);
+        return p;
+    }
+
+    internal static unsafe fb* bpy(fb* p, CefResourceBundleHandler* o)
+    {
+        *(int*)p = (int)o;
+        bwa(o);
+        return p;
+    }
+
+    internal static unsafe fi* bpz(fi* p, CefLoadHandler* o)
+    {
+        *(int*)p = (int)o;
+        bwa(o);
+        return p;
+    }
+
+    [SpecialName]
+    internal static unsafe kp* bow(kp* p, kp* A_0)
+    {
+        // The new object gains its reference before the old one loses its own, so assigning a
+        // holder to itself keeps the object alive.
+        void* old = (void*)*(int*)p;
+        bwa((void*)*(int*)A_0);
+        *(int*)p = *(int*)A_0;
+        bwb(old);
+        return p;
+    }
+
+    internal static unsafe void bov(kp* p)
+    {
+        bwb((void*)*(int*)p);
+    }
+
+    internal static unsafe void bpo(fa* p)
+    {
+        bwb((void*)*(int*)p);
+    }
+
+    internal static unsafe void bpp(fb* p)
+    {
+        bwb((void*)*(int*)p);
+    }
+
+    internal static unsafe void bpu(fi* p)
+    {
+        bwb((void*)*(int*)p);
+    }
+
+    internal static unsafe void bni(fs* p)
+    {
+        bwb((void*)*(int*)p);
+    }
+
+    internal static unsafe void bpt(fh* p)
+    {
+        bwb((void*)*(int*)p);
+    }
+
+    internal static unsafe void bps(ff* p)
+    {
+        bwb((void*)*(int*)p);
+    }
+
+    internal static unsafe void anm(cu* p)
+    {
+        bwb((void*)*(int*)p);
+    }
+
+    internal static unsafe void ams(aw* p)
+    {
+        bwb((void*)*(int*)p);
+    }
+
+    internal static unsafe void aza(en* p)
+    {
+        bwb((void*)*(int*)p);
+    }
+
+    internal static unsafe void beu(ev* p)
+    {
+        bwb((void*)*(int*)p);
+    }
+
+    internal static unsafe void bpw(fm* p)
+    {
+        bwb((void*)*(int*)p);
+    }
+
 }
