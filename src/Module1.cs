@@ -689,7 +689,7 @@ internal partial class Module1
         *(int*)target = *(int*)src;
         // The copy flag decides whether the text is duplicated into the target or the target only
         // points at the source's buffer; with false the source must outlive the target.
-        cef_string_utf16_set(*(int*)((nint)src + 4), (uint)(*(int*)((nint)src + 8)), (_cef_string_utf16_t*)((nint)target + 4), copy ? 1 : 0);
+        cef_string_utf16_set((char*)*(int*)((nint)src + 4), (uint)(*(int*)((nint)src + 8)), (_cef_string_utf16_t*)((nint)target + 4), copy ? 1 : 0);
         *((int*)((void*)target) + 4) = *((int*)((void*)src) + 4);
         *((int*)((void*)target) + 5) = *((int*)((void*)src) + 5);
         *((int*)((void*)target) + 6) = *((int*)((void*)src) + 6);
