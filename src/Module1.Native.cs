@@ -311,4 +311,31 @@ internal partial class Module1
         }
     }
 
+    // Iterators keep their container link in the first word.
+
+    [SpecialName]
+    internal static unsafe _Iterator_base12* blg(_Iterator_base12* p, _Iterator_base12* _Right)
+    {
+        *(int*)p = *(int*)_Right;
+        return p;
+    }
+
+    internal static unsafe void bnh(_Iterator_base12* p)
+    {
+        *(int*)p = 0;
+    }
+
+    [SpecialName]
+    internal static unsafe mz* bup(mz* p, mz* A_0)
+    {
+        bus((nb*)p, (nb*)A_0);
+        return p;
+    }
+
+    [SpecialName]
+    internal static unsafe na* bur(na* p, na* A_0)
+    {
+        but((nc*)p, (nc*)A_0);
+        return p;
+    }
 }
