@@ -1,0 +1,51 @@
+using System;
+using System.Collections.Concurrent;
+using CefSharp.Internals;
+
+// Calls the module as the rest of the subprocess would, printing what comes back.
+internal static unsafe class Program
+{
+    private static void Main(string[] args)
+    {
+        string name = args.Length > 0 ? args[0] : "main window";
+
+        mc info, copy;
+        Module1.buv(&info);
+        fixed (char* text = name)
+        {
+            Module1.cef_string_utf16_set(text, (uint)name.Length, (_cef_string_utf16_t*)((int*)&info + 2), 1);
+        }
+        Module1.buv(&copy);
+        Module1.buw(&copy, &info);
+        // The name sits at 4 in the window info, which sits at 4 in its wrapper: text, then length.
+        int* named = (int*)&copy + 2;
+        Console.WriteLine("window info copy: " + new string((char*)named[0], 0, named[1]));
+        Module1.btl((CefWindowInfo*)&copy);
+        Module1.btl((CefWindowInfo*)&info);
+
+        gy source, target;
+        fixed (char* text = "moved")
+        {
+            Buffer.MemoryCopy(text, &source, 12, 12);
+        }
+        ((int*)&source)[4] = 5;
+        ((int*)&source)[5] = 7;
+        Module1.bnb(&target, Module1.bnc(&source));
+        Console.WriteLine("moved string: " + new string((char*)&target));
+
+        int slot;
+        var browsers = new ConcurrentDictionary<int, CefBrowserWrapper>();
+        browsers[1] = new CefBrowserWrapper();
+        Module1.bpk((ig*)&slot);
+        Module1.bpi((ig*)&slot, browsers);
+        Console.WriteLine("browsers in the map: " + Module1.bph((ig*)&slot).Count);
+        Module1.bpj((ig*)&slot);
+
+        void* app = EngineStub.NewObject();
+        int holder;
+        Module1.bou((ko*)&holder, (CefApp*)app);
+        Console.WriteLine("references while held: " + *EngineStub.Count(app));
+        Module1.bot((ko*)&holder);
+        Console.WriteLine("references after the holder is gone: " + *EngineStub.Count(app));
+    }
+}
