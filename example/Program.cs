@@ -28,6 +28,7 @@ internal static unsafe class Program
         {
             Buffer.MemoryCopy(text, &source, 12, 12);
         }
+        // Length at 16, capacity at 20: below 8, so the text is inline.
         ((int*)&source)[4] = 5;
         ((int*)&source)[5] = 7;
         Module1.bnb(&target, Module1.bnc(&source));
