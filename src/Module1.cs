@@ -41,8 +41,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe gy* bnc([In] gy* _Arg)
     {
-        gy* p = _Arg;
-        return p;
+        return _Arg;
     }
 
 
@@ -388,8 +387,7 @@ internal partial class Module1
         {
             // Native fields start 4 bytes into the wrapper; the first 4 bytes are not part of the
             // copied structure.
-            nint num = (nint)p + 4;
-            obj = num;
+            obj = (nint)p + 4;
         }
         else
         {
@@ -402,8 +400,7 @@ internal partial class Module1
         nint obj2;
         if (p != null)
         {
-            nint num2 = (nint)p + 4;
-            obj2 = num2;
+            obj2 = (nint)p + 4;
         }
         else
         {
@@ -565,7 +562,7 @@ internal partial class Module1
     {
         // Destroys the stored exception object; the pointer must not be used afterwards without a
         // fresh copy.
-        __ExceptionPtrDestroy((void*)p);
+        __ExceptionPtrDestroy(p);
     }
 
     [SpecialName]
@@ -573,7 +570,7 @@ internal partial class Module1
     {
         // Copies the exception pointer so both holders share the same exception; each must be
         // destroyed separately.
-        __ExceptionPtrCopy((void*)p, (void*)_Rhs);
+        __ExceptionPtrCopy(p, _Rhs);
         return p;
     }
 
@@ -690,16 +687,16 @@ internal partial class Module1
         // The copy flag decides whether the text is duplicated into the target or the target only
         // points at the source's buffer; with false the source must outlive the target.
         cef_string_utf16_set((char*)*(int*)((nint)src + 4), (uint)(*(int*)((nint)src + 8)), (_cef_string_utf16_t*)((nint)target + 4), copy ? 1 : 0);
-        *((int*)((void*)target) + 4) = *((int*)((void*)src) + 4);
-        *((int*)((void*)target) + 5) = *((int*)((void*)src) + 5);
-        *((int*)((void*)target) + 6) = *((int*)((void*)src) + 6);
-        *((int*)((void*)target) + 7) = *((int*)((void*)src) + 7);
-        *((int*)((void*)target) + 8) = *((int*)((void*)src) + 8);
-        *((int*)((void*)target) + 9) = *((int*)((void*)src) + 9);
-        *((int*)((void*)target) + 10) = *((int*)((void*)src) + 10);
-        *((int*)((void*)target) + 11) = *((int*)((void*)src) + 11);
-        *((int*)((void*)target) + 12) = *((int*)((void*)src) + 12);
-        *((int*)((void*)target) + 13) = *((int*)((void*)src) + 13);
+        *((int*)target + 4) = *((int*)src + 4);
+        *((int*)target + 5) = *((int*)src + 5);
+        *((int*)target + 6) = *((int*)src + 6);
+        *((int*)target + 7) = *((int*)src + 7);
+        *((int*)target + 8) = *((int*)src + 8);
+        *((int*)target + 9) = *((int*)src + 9);
+        *((int*)target + 10) = *((int*)src + 10);
+        *((int*)target + 11) = *((int*)src + 11);
+        *((int*)target + 12) = *((int*)src + 12);
+        *((int*)target + 13) = *((int*)src + 13);
     }
 
     internal static unsafe void btl([In] CefWindowInfo* p)
@@ -782,8 +779,7 @@ internal partial class Module1
         nint obj;
         if (p != null)
         {
-            nint num = (nint)p + 4;
-            obj = num;
+            obj = (nint)p + 4;
         }
         else
         {
@@ -796,8 +792,7 @@ internal partial class Module1
         nint obj2;
         if (p != null)
         {
-            nint num2 = (nint)p + 4;
-            obj2 = num2;
+            obj2 = (nint)p + 4;
         }
         else
         {
@@ -821,8 +816,7 @@ internal partial class Module1
         nint obj;
         if (s != null)
         {
-            nint num = (nint)s + 4;
-            obj = num;
+            obj = (nint)s + 4;
         }
         else
         {
@@ -846,8 +840,7 @@ internal partial class Module1
         nint obj;
         if (s != null)
         {
-            nint num = (nint)s + 4;
-            obj = num;
+            obj = (nint)s + 4;
         }
         else
         {
@@ -867,8 +860,7 @@ internal partial class Module1
         nint obj;
         if (p != null)
         {
-            nint num = (nint)p + 4;
-            obj = num;
+            obj = (nint)p + 4;
         }
         else
         {
@@ -881,8 +873,7 @@ internal partial class Module1
         nint obj2;
         if (p != null)
         {
-            nint num2 = (nint)p + 4;
-            obj2 = num2;
+            obj2 = (nint)p + 4;
         }
         else
         {
@@ -903,8 +894,7 @@ internal partial class Module1
         nint obj;
         if (s != null)
         {
-            nint num = (nint)s + 4;
-            obj = num;
+            obj = (nint)s + 4;
         }
         else
         {
@@ -924,8 +914,7 @@ internal partial class Module1
         nint obj;
         if (p != null)
         {
-            nint num = (nint)p + 4;
-            obj = num;
+            obj = (nint)p + 4;
         }
         else
         {
@@ -937,8 +926,7 @@ internal partial class Module1
         nint obj2;
         if (p != null)
         {
-            nint num2 = (nint)p + 4;
-            obj2 = num2;
+            obj2 = (nint)p + 4;
         }
         else
         {
@@ -959,8 +947,7 @@ internal partial class Module1
         nint obj;
         if (s != null)
         {
-            nint num = (nint)s + 4;
-            obj = num;
+            obj = (nint)s + 4;
         }
         else
         {
@@ -980,8 +967,7 @@ internal partial class Module1
         nint obj;
         if (p != null)
         {
-            nint num = (nint)p + 4;
-            obj = num;
+            obj = (nint)p + 4;
         }
         else
         {
@@ -993,8 +979,7 @@ internal partial class Module1
         nint obj2;
         if (p != null)
         {
-            nint num2 = (nint)p + 4;
-            obj2 = num2;
+            obj2 = (nint)p + 4;
         }
         else
         {
@@ -1015,8 +1000,7 @@ internal partial class Module1
         nint obj;
         if (s != null)
         {
-            nint num = (nint)s + 4;
-            obj = num;
+            obj = (nint)s + 4;
         }
         else
         {
@@ -1036,8 +1020,7 @@ internal partial class Module1
         nint obj;
         if (p != null)
         {
-            nint num = (nint)p + 4;
-            obj = num;
+            obj = (nint)p + 4;
         }
         else
         {
@@ -1049,8 +1032,7 @@ internal partial class Module1
         nint obj2;
         if (p != null)
         {
-            nint num2 = (nint)p + 4;
-            obj2 = num2;
+            obj2 = (nint)p + 4;
         }
         else
         {
@@ -1071,8 +1053,7 @@ internal partial class Module1
         nint obj;
         if (s != null)
         {
-            nint num = (nint)s + 4;
-            obj = num;
+            obj = (nint)s + 4;
         }
         else
         {
@@ -1092,8 +1073,7 @@ internal partial class Module1
         nint obj;
         if (p != null)
         {
-            nint num = (nint)p + 4;
-            obj = num;
+            obj = (nint)p + 4;
         }
         else
         {
@@ -1105,8 +1085,7 @@ internal partial class Module1
         nint obj2;
         if (p != null)
         {
-            nint num2 = (nint)p + 4;
-            obj2 = num2;
+            obj2 = (nint)p + 4;
         }
         else
         {
@@ -1127,8 +1106,7 @@ internal partial class Module1
         nint obj;
         if (s != null)
         {
-            nint num = (nint)s + 4;
-            obj = num;
+            obj = (nint)s + 4;
         }
         else
         {
@@ -1148,8 +1126,7 @@ internal partial class Module1
         nint obj;
         if (p != null)
         {
-            nint num = (nint)p + 4;
-            obj = num;
+            obj = (nint)p + 4;
         }
         else
         {
@@ -1161,8 +1138,7 @@ internal partial class Module1
         nint obj2;
         if (p != null)
         {
-            nint num2 = (nint)p + 4;
-            obj2 = num2;
+            obj2 = (nint)p + 4;
         }
         else
         {
@@ -1183,8 +1159,7 @@ internal partial class Module1
         nint obj;
         if (s != null)
         {
-            nint num = (nint)s + 4;
-            obj = num;
+            obj = (nint)s + 4;
         }
         else
         {
@@ -1199,8 +1174,7 @@ internal partial class Module1
         nint obj;
         if (p != null)
         {
-            nint num = (nint)p + 4;
-            obj = num;
+            obj = (nint)p + 4;
         }
         else
         {
@@ -1216,8 +1190,7 @@ internal partial class Module1
         nint obj;
         if (p != null)
         {
-            nint num = (nint)p + 4;
-            obj = num;
+            obj = (nint)p + 4;
         }
         else
         {
@@ -1231,8 +1204,7 @@ internal partial class Module1
         nint obj;
         if (p != null)
         {
-            nint num = (nint)p + 4;
-            obj = num;
+            obj = (nint)p + 4;
         }
         else
         {
@@ -1246,8 +1218,7 @@ internal partial class Module1
         nint obj;
         if (p != null)
         {
-            nint num = (nint)p + 4;
-            obj = num;
+            obj = (nint)p + 4;
         }
         else
         {
@@ -1261,8 +1232,7 @@ internal partial class Module1
         nint obj;
         if (p != null)
         {
-            nint num = (nint)p + 4;
-            obj = num;
+            obj = (nint)p + 4;
         }
         else
         {
@@ -1276,8 +1246,7 @@ internal partial class Module1
         nint obj;
         if (p != null)
         {
-            nint num = (nint)p + 4;
-            obj = num;
+            obj = (nint)p + 4;
         }
         else
         {
@@ -1291,8 +1260,7 @@ internal partial class Module1
         nint obj;
         if (p != null)
         {
-            nint num = (nint)p + 4;
-            obj = num;
+            obj = (nint)p + 4;
         }
         else
         {
@@ -1306,8 +1274,7 @@ internal partial class Module1
         nint obj;
         if (p != null)
         {
-            nint num = (nint)p + 4;
-            obj = num;
+            obj = (nint)p + 4;
         }
         else
         {
