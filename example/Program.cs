@@ -23,7 +23,7 @@ internal static unsafe class Program
         Module1.btl((CefWindowInfo*)&copy);
         Module1.btl((CefWindowInfo*)&info);
 
-        gy source, target;
+        WideString source, target;
         fixed (char* text = "moved")
         {
             Buffer.MemoryCopy(text, &source, 12, 12);
@@ -31,7 +31,7 @@ internal static unsafe class Program
         // Length at 16, capacity at 20: below 8, so the text is inline.
         ((int*)&source)[4] = 5;
         ((int*)&source)[5] = 7;
-        Module1.bnb(&target, Module1.bnc(&source));
+        Module1.AssignMoved(&target, Module1.Move(&source));
         Console.WriteLine("moved string: " + new string((char*)&target));
 
         int slot;

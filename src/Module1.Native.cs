@@ -10,51 +10,51 @@ internal partial class Module1
     [DllImport("libc")]
     internal static extern unsafe void* memset(void* dest, int c, nuint count);
 
-    // The wide string (gy, value part hf): union at 0, length at 16, capacity at 20.
+    // The wide string and its value part, at one address: union at 0, length at 16, capacity at 20.
 
-    internal static unsafe void* bdl(hf* p)
+    internal static unsafe void* StringBuffer(WideStringValue* p)
     {
         return p;
     }
 
-    internal static unsafe void* cig(hf* p)
+    internal static unsafe void* StringLength(WideStringValue* p)
     {
         return (void*)((nint)p + 16);
     }
 
-    internal static unsafe void* bdo(hf* p)
+    internal static unsafe void* StringCapacity(WideStringValue* p)
     {
         return (void*)((nint)p + 20);
     }
 
-    internal static unsafe void bbz(char* dst, char* src, uint count)
+    internal static unsafe void CopyChars(char* dst, char* src, uint count)
     {
         Buffer.MemoryCopy(src, dst, count * 2L, count * 2L);
     }
 
     // The allocator is empty, so the string's own address stands for it.
-    internal static unsafe void* cim(hf* p)
+    internal static unsafe void* StringAllocator(WideStringValue* p)
     {
         return p;
     }
 
-    internal static unsafe char** bdj(char** p)
+    internal static unsafe char** AddressOf(char** p)
     {
         return p;
     }
 
-    internal static unsafe void bcr(void* al, char** slot, char** from)
+    internal static unsafe void ConstructPointer(void* al, char** slot, char** from)
     {
         *slot = *from;
     }
 
-    internal static unsafe void bds(gy* p, [MarshalAs(UnmanagedType.U1)] bool _Built, uint _Newsize)
+    internal static unsafe void ResetString(WideString* p, [MarshalAs(UnmanagedType.U1)] bool _Built, uint _Newsize)
     {
         // Back to the inline state; the only caller has already handed the text on, so nothing
         // is freed here.
-        *(int*)bdo((hf*)p) = 7;
-        *(int*)cig((hf*)p) = (int)_Newsize;
-        ((char*)bdl((hf*)p))[_Newsize] = '\0';
+        *(int*)StringCapacity((WideStringValue*)p) = 7;
+        *(int*)StringLength((WideStringValue*)p) = (int)_Newsize;
+        ((char*)StringBuffer((WideStringValue*)p))[_Newsize] = '\0';
     }
 
     // Reference counts and teardown of the app wrapper and the property handler.

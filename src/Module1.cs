@@ -11,35 +11,35 @@ using std;
 
 internal partial class Module1
 {
-    internal static unsafe void bnb([In] gy* p, gy* _Right)
+    internal static unsafe void AssignMoved([In] WideString* p, WideString* _Right)
     {
         // When the source's capacity field is below 8 the text sits in the inline buffer, so the
         // characters are copied; otherwise the heap pointer is taken over instead of copying the
         // text.
-        if ((uint)(*(int*)bdo((hf*)_Right)) < 8u)
+        if ((uint)(*(int*)StringCapacity((WideStringValue*)_Right)) < 8u)
         {
             // Copies length plus one characters so the terminating null travels with the text.
-            bbz((char*)bdl((hf*)p), (char*)bdl((hf*)_Right), (uint)(*(int*)cig((hf*)_Right) + 1));
+            CopyChars((char*)StringBuffer((WideStringValue*)p), (char*)StringBuffer((WideStringValue*)_Right), (uint)(*(int*)StringLength((WideStringValue*)_Right) + 1));
         }
         else
         {
             // Hands the source's heap pointer to the target through the allocator helper; the
             // source's buffer slot is zeroed next so the pointer is owned by one object only.
-            bcr(cim((hf*)p), bdj((char**)bdl((hf*)p)), (char**)bdl((hf*)_Right));
-            *(int*)bdl((hf*)_Right) = 0;
+            ConstructPointer(StringAllocator((WideStringValue*)p), AddressOf((char**)StringBuffer((WideStringValue*)p)), (char**)StringBuffer((WideStringValue*)_Right));
+            *(int*)StringBuffer((WideStringValue*)_Right) = 0;
         }
-        *(int*)cig((hf*)p) = *(int*)cig((hf*)_Right);
-        *(int*)bdo((hf*)p) = *(int*)bdo((hf*)_Right);
+        *(int*)StringLength((WideStringValue*)p) = *(int*)StringLength((WideStringValue*)_Right);
+        *(int*)StringCapacity((WideStringValue*)p) = *(int*)StringCapacity((WideStringValue*)_Right);
         // Resets the source to an empty state after its contents have moved, so its later
         // destruction frees nothing the target now owns.
-        bds(_Right, false, 0u);
+        ResetString(_Right, false, 0u);
     }
 
     /// <summary>
     /// Returns its argument unchanged; the caller receives the same object, which is then eligible
     /// to be moved from.
     /// </summary>
-    internal static unsafe gy* bnc([In] gy* _Arg)
+    internal static unsafe WideString* Move([In] WideString* _Arg)
     {
         return _Arg;
     }

@@ -4,9 +4,9 @@ using System.Runtime.InteropServices;
 // offsets. Sizes are given where the code states them (32-bit x86 layout).
 
 // The module's wide string: a 16-byte union (8 inline chars or the heap pointer), the length at 16,
-// the capacity at 20; hf is its value part at the same address.
-[StructLayout(LayoutKind.Sequential, Size = 24)] internal struct gy { }
-internal struct hf { }
+// the capacity at 20; WideStringValue is its value part at the same address.
+[StructLayout(LayoutKind.Sequential, Size = 24)] internal struct WideString { }
+internal struct WideStringValue { }
 
 // The engine's UTF-16 string: text address, length, and a word that says whether the text is owned.
 [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct _cef_string_utf16_t { }

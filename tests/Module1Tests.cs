@@ -15,14 +15,14 @@ public unsafe class Module1Tests
     [Fact]
     public void Moving_a_string_copies_short_text_and_hands_over_a_long_one()
     {
-        gy source, target;
+        WideString source, target;
         char* inline = (char*)&source;
         inline[0] = 'h';
         inline[1] = 'i';
         inline[2] = '\0';
         *At(&source, 16) = 2;
         *At(&source, 20) = 7;
-        Module1.bnb(&target, Module1.bnc(&source));
+        Module1.AssignMoved(&target, Module1.Move(&source));
         Assert.Equal("hi", new string((char*)&target));
         Assert.Equal(2, *At(&target, 16));
         Assert.Equal(7, *At(&target, 20));
@@ -32,7 +32,7 @@ public unsafe class Module1Tests
         *(IntPtr*)&source = block;
         *At(&source, 16) = 20;
         *At(&source, 20) = 31;
-        Module1.bnb(&target, Module1.bnc(&source));
+        Module1.AssignMoved(&target, Module1.Move(&source));
         Assert.Equal(block, *(IntPtr*)&target);
         Assert.Equal(20, *At(&target, 16));
         Assert.Equal(31, *At(&target, 20));
@@ -40,7 +40,7 @@ public unsafe class Module1Tests
         Marshal.FreeHGlobal(block);
     }
 
-    private static void AssertEmpty(gy* s)
+    private static void AssertEmpty(WideString* s)
     {
         Assert.Equal(7, *At(s, 20));
         Assert.Equal(0, *At(s, 16));
