@@ -37,10 +37,10 @@ internal static unsafe class Program
         int slot;
         var browsers = new ConcurrentDictionary<int, CefBrowserWrapper>();
         browsers[1] = new CefBrowserWrapper();
-        Module1.bpk((ig*)&slot);
-        Module1.bpi((ig*)&slot, browsers);
-        Console.WriteLine("browsers in the map: " + Module1.bph((ig*)&slot).Count);
-        Module1.bpj((ig*)&slot);
+        Module1.AllocHandle((BrowsersHandle*)&slot);
+        Module1.SetTarget((BrowsersHandle*)&slot, browsers);
+        Console.WriteLine("browsers in the map: " + Module1.GetTarget((BrowsersHandle*)&slot).Count);
+        Module1.FreeHandle((BrowsersHandle*)&slot);
 
         void* app = EngineStub.NewObject();
         int holder;

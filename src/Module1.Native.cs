@@ -74,17 +74,17 @@ internal partial class Module1
     {
         // Slots: browser callback at 4, browser map at 8, schemes at 12, extensions at 16; members
         // are freed last first.
-        bpf((ie*)((nint)p + 16));
-        bpb((ic*)((nint)p + 12));
-        bpj((ig*)((nint)p + 8));
-        bpm((ih*)((nint)p + 4));
+        FreeHandle((ExtensionsHandle*)((nint)p + 16));
+        FreeHandle((SchemesHandle*)((nint)p + 12));
+        FreeHandle((BrowsersHandle*)((nint)p + 8));
+        FreeHandle((BrowserCallbackHandle*)((nint)p + 4));
     }
 
     internal static unsafe void bqt(JavascriptPropertyHandler* p)
     {
         // Getter slot at 4, setter slot at 8, freed last first.
-        brg((ii*)((nint)p + 8));
-        brk((ij*)((nint)p + 4));
+        FreeHandle((PropertySetterHandle*)((nint)p + 8));
+        FreeHandle((PropertyGetterHandle*)((nint)p + 4));
     }
 
     internal static unsafe void beh(CefBase* p)

@@ -156,7 +156,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void box([In] ib* p)
+    internal static unsafe void FreeHandle([In] ib* p)
     {
         // The native slot holds a GCHandle stored as a 32-bit integer; this layout only
         // round-trips where pointers are 32 bits wide.
@@ -170,7 +170,7 @@ internal partial class Module1
 
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal static unsafe ib* boy([In] ib* p)
+    internal static unsafe ib* AllocHandle([In] ib* p)
     {
         // Allocates a handle with no target so the slot is valid before any object is assigned;
         // setters later replace the target in place.
@@ -180,7 +180,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe List<CefCustomScheme> boz([In] ic* p)
+    internal static unsafe List<CefCustomScheme> GetTarget([In] SchemesHandle* p)
     {
         // Returns whatever the handle currently points at, which is null until a list has been
         // assigned through the setter.
@@ -193,9 +193,9 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe ic* bpa([In] ic* p, [In] List<CefCustomScheme> t)
+    internal static unsafe SchemesHandle* SetTarget([In] SchemesHandle* p, [In] List<CefCustomScheme> t)
     {
-        ic* result = null;
+        SchemesHandle* result = null;
         IntPtr intPtr = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)intPtr;
         // Replaces the target of the existing handle rather than allocating a new one, so the
@@ -207,7 +207,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void bpb([In] ic* p)
+    internal static unsafe void FreeHandle([In] SchemesHandle* p)
     {
         IntPtr intPtr = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)intPtr;
@@ -219,7 +219,7 @@ internal partial class Module1
 
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal static unsafe ic* bpc([In] ic* p)
+    internal static unsafe SchemesHandle* AllocHandle([In] SchemesHandle* p)
     {
         IntPtr intPtr = (IntPtr)GCHandle.Alloc((object)null);
         *(int*)p = (int)intPtr;
@@ -228,7 +228,7 @@ internal partial class Module1
 
 
     [SecuritySafeCritical]
-    internal static unsafe List<CefExtension> bpd([In] ie* p)
+    internal static unsafe List<CefExtension> GetTarget([In] ExtensionsHandle* p)
     {
         List<CefExtension> result = null;
         // The slot stores the handle as a 32-bit integer and is turned back into a handle before
@@ -241,9 +241,9 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe ie* bpe([In] ie* p, [In] List<CefExtension> t)
+    internal static unsafe ExtensionsHandle* SetTarget([In] ExtensionsHandle* p, [In] List<CefExtension> t)
     {
-        ie* result = null;
+        ExtensionsHandle* result = null;
         IntPtr intPtr = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)intPtr;
         // The handle keeps the extension list alive for as long as the native slot owns it.
@@ -254,7 +254,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void bpf([In] ie* p)
+    internal static unsafe void FreeHandle([In] ExtensionsHandle* p)
     {
         IntPtr intPtr = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)intPtr;
@@ -264,7 +264,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal static unsafe ie* bpg([In] ie* p)
+    internal static unsafe ExtensionsHandle* AllocHandle([In] ExtensionsHandle* p)
     {
         IntPtr intPtr = (IntPtr)GCHandle.Alloc((object)null);
         *(int*)p = (int)intPtr;
@@ -272,7 +272,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe ConcurrentDictionary<int, CefBrowserWrapper> bph([In] ig* p)
+    internal static unsafe ConcurrentDictionary<int, CefBrowserWrapper> GetTarget([In] BrowsersHandle* p)
     {
         // The browser map is read through the handle each time, so callers see the object last
         // stored with the setter.
@@ -285,9 +285,9 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe ig* bpi([In] ig* p, [In] ConcurrentDictionary<int, CefBrowserWrapper> t)
+    internal static unsafe BrowsersHandle* SetTarget([In] BrowsersHandle* p, [In] ConcurrentDictionary<int, CefBrowserWrapper> t)
     {
-        ig* result = null;
+        BrowsersHandle* result = null;
         IntPtr intPtr = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)intPtr;
         // Storing the map in the existing handle keeps the handle value constant for native code
@@ -299,7 +299,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void bpj([In] ig* p)
+    internal static unsafe void FreeHandle([In] BrowsersHandle* p)
     {
         IntPtr intPtr = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)intPtr;
@@ -310,7 +310,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal static unsafe ig* bpk([In] ig* p)
+    internal static unsafe BrowsersHandle* AllocHandle([In] BrowsersHandle* p)
     {
         IntPtr intPtr = (IntPtr)GCHandle.Alloc((object)null);
         *(int*)p = (int)intPtr;
@@ -319,9 +319,9 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe ih* bpl([In] ih* p, [In] Action<CefBrowserWrapper> t)
+    internal static unsafe BrowserCallbackHandle* SetTarget([In] BrowserCallbackHandle* p, [In] Action<CefBrowserWrapper> t)
     {
-        ih* result = null;
+        BrowserCallbackHandle* result = null;
         IntPtr intPtr = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)intPtr;
         // The callback delegate is pinned behind the handle so it is not collected while native
@@ -333,7 +333,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void bpm([In] ih* p)
+    internal static unsafe void FreeHandle([In] BrowserCallbackHandle* p)
     {
         IntPtr intPtr = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)intPtr;
@@ -345,7 +345,7 @@ internal partial class Module1
 
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal static unsafe ih* bpn([In] ih* p)
+    internal static unsafe BrowserCallbackHandle* AllocHandle([In] BrowserCallbackHandle* p)
     {
         IntPtr intPtr = (IntPtr)GCHandle.Alloc((object)null);
         *(int*)p = (int)intPtr;
@@ -424,7 +424,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe JavascriptCallbackRegistry bqq([In] gp* p)
+    internal static unsafe JavascriptCallbackRegistry GetTarget([In] CallbackRegistryHandle* p)
     {
         JavascriptCallbackRegistry result = null;
         IntPtr intPtr = new IntPtr(*(int*)p);
@@ -434,7 +434,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe Func<object[], BrowserProcessResponse> bqr([In] ik* p)
+    internal static unsafe Func<object[], BrowserProcessResponse> GetTarget([In] ik* p)
     {
         Func<object[], BrowserProcessResponse> result = null;
         IntPtr intPtr = new IntPtr(*(int*)p);
@@ -471,7 +471,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe Func<string, object, BrowserProcessResponse> bre([In] ii* p)
+    internal static unsafe Func<string, object, BrowserProcessResponse> GetTarget([In] PropertySetterHandle* p)
     {
         Func<string, object, BrowserProcessResponse> result = null;
         IntPtr intPtr = new IntPtr(*(int*)p);
@@ -482,9 +482,9 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe ii* brf([In] ii* p, [In] Func<string, object, BrowserProcessResponse> t)
+    internal static unsafe PropertySetterHandle* SetTarget([In] PropertySetterHandle* p, [In] Func<string, object, BrowserProcessResponse> t)
     {
-        ii* result = null;
+        PropertySetterHandle* result = null;
         // Reuses the existing handle; the native slot keeps the same value while the function it
         // points at changes.
         IntPtr intPtr = new IntPtr(*(int*)p);
@@ -496,7 +496,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void brg([In] ii* p)
+    internal static unsafe void FreeHandle([In] PropertySetterHandle* p)
     {
         IntPtr intPtr = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)intPtr;
@@ -508,7 +508,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal static unsafe ii* brh([In] ii* p)
+    internal static unsafe PropertySetterHandle* AllocHandle([In] PropertySetterHandle* p)
     {
         IntPtr intPtr = (IntPtr)GCHandle.Alloc((object)null);
         *(int*)p = (int)intPtr;
@@ -517,7 +517,7 @@ internal partial class Module1
 
 
     [SecuritySafeCritical]
-    internal static unsafe Func<string, BrowserProcessResponse> bri([In] ij* p)
+    internal static unsafe Func<string, BrowserProcessResponse> GetTarget([In] PropertyGetterHandle* p)
     {
         Func<string, BrowserProcessResponse> result = null;
         IntPtr intPtr = new IntPtr(*(int*)p);
@@ -528,9 +528,9 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe ij* brj([In] ij* p, [In] Func<string, BrowserProcessResponse> t)
+    internal static unsafe PropertyGetterHandle* SetTarget([In] PropertyGetterHandle* p, [In] Func<string, BrowserProcessResponse> t)
     {
-        ij* result = null;
+        PropertyGetterHandle* result = null;
         // Same handle reuse as the other setters: only the target is swapped.
         IntPtr intPtr = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)intPtr;
@@ -541,7 +541,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void brk([In] ij* p)
+    internal static unsafe void FreeHandle([In] PropertyGetterHandle* p)
     {
         IntPtr intPtr = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)intPtr;
@@ -551,7 +551,7 @@ internal partial class Module1
 
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal static unsafe ij* brl([In] ij* p)
+    internal static unsafe PropertyGetterHandle* AllocHandle([In] PropertyGetterHandle* p)
     {
         IntPtr intPtr = (IntPtr)GCHandle.Alloc((object)null);
         *(int*)p = (int)intPtr;

@@ -77,14 +77,14 @@ internal struct ko { }
 internal struct kp { }
 
 // Native slots that keep a GCHandle of a managed object in 4 bytes.
-internal struct gp { }
+internal struct CallbackRegistryHandle { }
 internal struct ib { }
-internal struct ic { }
-internal struct ie { }
-internal struct ig { }
-internal struct ih { }
-internal struct ii { }
-internal struct ij { }
+internal struct SchemesHandle { }
+internal struct ExtensionsHandle { }
+internal struct BrowsersHandle { }
+internal struct BrowserCallbackHandle { }
+internal struct PropertySetterHandle { }
+internal struct PropertyGetterHandle { }
 internal struct ik { }
 
 // Container parts and iterators.

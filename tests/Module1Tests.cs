@@ -53,17 +53,17 @@ public unsafe class Module1Tests
         int slot;
         var browsers = new ConcurrentDictionary<int, CefBrowserWrapper>();
         browsers[1] = new CefBrowserWrapper();
-        Module1.bpk((ig*)&slot);
-        Module1.bpi((ig*)&slot, browsers);
-        Assert.Same(browsers, Module1.bph((ig*)&slot));
-        Module1.bpj((ig*)&slot);
+        Module1.AllocHandle((BrowsersHandle*)&slot);
+        Module1.SetTarget((BrowsersHandle*)&slot, browsers);
+        Assert.Same(browsers, Module1.GetTarget((BrowsersHandle*)&slot));
+        Module1.FreeHandle((BrowsersHandle*)&slot);
         Assert.Equal(0, slot);
 
         var response = new BrowserProcessResponse();
-        Module1.brl((ij*)&slot);
-        Module1.brj((ij*)&slot, name => name == "title" ? response : null);
-        Assert.Same(response, Module1.bri((ij*)&slot)("title"));
-        Module1.brk((ij*)&slot);
+        Module1.AllocHandle((PropertyGetterHandle*)&slot);
+        Module1.SetTarget((PropertyGetterHandle*)&slot, name => name == "title" ? response : null);
+        Assert.Same(response, Module1.GetTarget((PropertyGetterHandle*)&slot)("title"));
+        Module1.FreeHandle((PropertyGetterHandle*)&slot);
         Assert.Equal(0, slot);
     }
 
@@ -80,10 +80,10 @@ public unsafe class Module1Tests
             Assert.True(Module1.bok(app));
 
             // boq tears down the wrapper 56 bytes past its pointer: slots at 60 to 72.
-            Module1.bpn((ih*)At(start, 60));
-            Module1.bpk((ig*)At(start, 64));
-            Module1.bpc((ic*)At(start, 68));
-            Module1.bpg((ie*)At(start, 72));
+            Module1.AllocHandle((BrowserCallbackHandle*)At(start, 60));
+            Module1.AllocHandle((BrowsersHandle*)At(start, 64));
+            Module1.AllocHandle((SchemesHandle*)At(start, 68));
+            Module1.AllocHandle((ExtensionsHandle*)At(start, 72));
             Module1.boq((CefAppUnmanagedWrapper*)start);
             Assert.Equal(new[] { 0, 0, 0, 0 }, new[] { start[15], start[16], start[17], start[18] });
         }
@@ -98,8 +98,8 @@ public unsafe class Module1Tests
             Module1.bqw(handler);
             Assert.True(Module1.bqy(handler));
 
-            Module1.brl((ij*)At(start, 28));
-            Module1.brh((ii*)At(start, 32));
+            Module1.AllocHandle((PropertyGetterHandle*)At(start, 28));
+            Module1.AllocHandle((PropertySetterHandle*)At(start, 32));
             Module1.brc((JavascriptPropertyHandler*)start);
             Assert.Equal(0, start[7]);
             Assert.Equal(0, start[8]);
