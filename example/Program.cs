@@ -44,9 +44,9 @@ internal static unsafe class Program
 
         void* app = EngineStub.NewObject();
         int holder;
-        Module1.bou((ko*)&holder, (CefApp*)app);
+        Module1.Hold((CefAppRefPtr*)&holder, (CefApp*)app);
         Console.WriteLine("references while held: " + *EngineStub.Count(app));
-        Module1.bot((ko*)&holder);
+        Module1.Destroy((CefAppRefPtr*)&holder);
         Console.WriteLine("references after the holder is gone: " + *EngineStub.Count(app));
     }
 }

@@ -59,18 +59,18 @@ internal partial class Module1
 
     // Reference counts and teardown of the app wrapper and the property handler.
 
-    internal static unsafe void bee(CefRefCount* p)
+    internal static unsafe void AddRef(CefRefCount* p)
     {
         Interlocked.Increment(ref *(int*)p);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool bdx(CefRefCount* p)
+    internal static unsafe bool Release(CefRefCount* p)
     {
         return Interlocked.Decrement(ref *(int*)p) == 0;
     }
 
-    internal static unsafe void boh(CefAppUnmanagedWrapper* p)
+    internal static unsafe void DestroyMembers(CefAppUnmanagedWrapper* p)
     {
         // Slots: browser callback at 4, browser map at 8, schemes at 12, extensions at 16; members
         // are freed last first.
@@ -80,21 +80,21 @@ internal partial class Module1
         FreeHandle((BrowserCallbackHandle*)((nint)p + 4));
     }
 
-    internal static unsafe void bqt(JavascriptPropertyHandler* p)
+    internal static unsafe void DestroyMembers(JavascriptPropertyHandler* p)
     {
         // Getter slot at 4, setter slot at 8, freed last first.
         FreeHandle((PropertySetterHandle*)((nint)p + 8));
         FreeHandle((PropertyGetterHandle*)((nint)p + 4));
     }
 
-    internal static unsafe void beh(CefBase* p)
+    internal static unsafe void Destroy(CefBase* p)
     {
     }
 
     // Engine objects: the first word is the address of the function table, whose slot 0 is
     // AddRef and slot 1 Release. A null object is skipped.
 
-    internal static unsafe void bwa(void* o)
+    internal static unsafe void AddRefObject(void* o)
     {
         if (o != null)
         {
@@ -102,7 +102,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void bwb(void* o)
+    internal static unsafe void ReleaseObject(void* o)
     {
         if (o != null)
         {
@@ -112,104 +112,104 @@ internal partial class Module1
 
     // Holders keep the object's address in their first 4 bytes.
 
-    internal static unsafe kp* bow(kp* p, CefApp* o)
+    internal static unsafe CefAppRefPtrBase* Hold(CefAppRefPtrBase* p, CefApp* o)
     {
         *(int*)p = (int)o;
-        bwa(o);
+        AddRefObject(o);
         return p;
     }
 
-    internal static unsafe fa* bpx(fa* p, CefBrowserProcessHandler* o)
+    internal static unsafe CefBrowserProcessHandlerRefPtrBase* Hold(CefBrowserProcessHandlerRefPtrBase* p, CefBrowserProcessHandler* o)
     {
         *(int*)p = (int)o;
-        bwa(o);
+        AddRefObject(o);
         return p;
     }
 
-    internal static unsafe fb* bpy(fb* p, CefResourceBundleHandler* o)
+    internal static unsafe CefResourceBundleHandlerRefPtrBase* Hold(CefResourceBundleHandlerRefPtrBase* p, CefResourceBundleHandler* o)
     {
         *(int*)p = (int)o;
-        bwa(o);
+        AddRefObject(o);
         return p;
     }
 
-    internal static unsafe fi* bpz(fi* p, CefLoadHandler* o)
+    internal static unsafe CefLoadHandlerRefPtrBase* Hold(CefLoadHandlerRefPtrBase* p, CefLoadHandler* o)
     {
         *(int*)p = (int)o;
-        bwa(o);
+        AddRefObject(o);
         return p;
     }
 
     [SpecialName]
-    internal static unsafe kp* bow(kp* p, kp* A_0)
+    internal static unsafe CefAppRefPtrBase* Assign(CefAppRefPtrBase* p, CefAppRefPtrBase* A_0)
     {
         // The new object gains its reference before the old one loses its own, so assigning a
         // holder to itself keeps the object alive.
         void* old = (void*)*(int*)p;
-        bwa((void*)*(int*)A_0);
+        AddRefObject((void*)*(int*)A_0);
         *(int*)p = *(int*)A_0;
-        bwb(old);
+        ReleaseObject(old);
         return p;
     }
 
-    internal static unsafe void bov(kp* p)
+    internal static unsafe void Destroy(CefAppRefPtrBase* p)
     {
-        bwb((void*)*(int*)p);
+        ReleaseObject((void*)*(int*)p);
     }
 
-    internal static unsafe void bpo(fa* p)
+    internal static unsafe void Destroy(CefBrowserProcessHandlerRefPtrBase* p)
     {
-        bwb((void*)*(int*)p);
+        ReleaseObject((void*)*(int*)p);
     }
 
-    internal static unsafe void bpp(fb* p)
+    internal static unsafe void Destroy(CefResourceBundleHandlerRefPtrBase* p)
     {
-        bwb((void*)*(int*)p);
+        ReleaseObject((void*)*(int*)p);
     }
 
-    internal static unsafe void bpu(fi* p)
+    internal static unsafe void Destroy(CefLoadHandlerRefPtrBase* p)
     {
-        bwb((void*)*(int*)p);
+        ReleaseObject((void*)*(int*)p);
     }
 
-    internal static unsafe void bni(fs* p)
+    internal static unsafe void Destroy(fs* p)
     {
-        bwb((void*)*(int*)p);
+        ReleaseObject((void*)*(int*)p);
     }
 
-    internal static unsafe void bpt(fh* p)
+    internal static unsafe void Destroy(fh* p)
     {
-        bwb((void*)*(int*)p);
+        ReleaseObject((void*)*(int*)p);
     }
 
-    internal static unsafe void bps(ff* p)
+    internal static unsafe void Destroy(ff* p)
     {
-        bwb((void*)*(int*)p);
+        ReleaseObject((void*)*(int*)p);
     }
 
-    internal static unsafe void anm(cu* p)
+    internal static unsafe void Destroy(cu* p)
     {
-        bwb((void*)*(int*)p);
+        ReleaseObject((void*)*(int*)p);
     }
 
-    internal static unsafe void ams(aw* p)
+    internal static unsafe void Destroy(CefListValueRefPtr* p)
     {
-        bwb((void*)*(int*)p);
+        ReleaseObject((void*)*(int*)p);
     }
 
-    internal static unsafe void aza(en* p)
+    internal static unsafe void Destroy(CefBrowserRefPtr* p)
     {
-        bwb((void*)*(int*)p);
+        ReleaseObject((void*)*(int*)p);
     }
 
-    internal static unsafe void beu(ev* p)
+    internal static unsafe void Destroy(CefSchemeRegistrarRefPtr* p)
     {
-        bwb((void*)*(int*)p);
+        ReleaseObject((void*)*(int*)p);
     }
 
-    internal static unsafe void bpw(fm* p)
+    internal static unsafe void Destroy(CefCommandLineRefPtrBase* p)
     {
-        bwb((void*)*(int*)p);
+        ReleaseObject((void*)*(int*)p);
     }
 
     // Copies of the engine's plain value structs; they own nothing, so copy makes no difference.

@@ -45,112 +45,112 @@ internal partial class Module1
     }
 
 
-    internal static unsafe void bnj([In] fr* p)
+    internal static unsafe void Destroy([In] fr* p)
     {
-        bni((fs*)p);
+        Destroy((fs*)p);
     }
 
-    internal static unsafe void bnk([In] el* p)
+    internal static unsafe void Destroy([In] CefCommandLineRefPtr* p)
     {
-        bpw((fm*)p);
+        Destroy((CefCommandLineRefPtrBase*)p);
     }
 
-    internal static unsafe void bnl([In] CefRenderProcessHandler* p, [In] aw* extra_info)
+    internal static unsafe void OnRenderThreadCreated([In] CefRenderProcessHandler* p, [In] CefListValueRefPtr* extra_info)
     {
-        ams(extra_info);
+        Destroy(extra_info);
     }
 
-    internal static unsafe void bnm([In] CefRenderProcessHandler* p)
+    internal static unsafe void OnWebKitInitialized([In] CefRenderProcessHandler* p)
     {
     }
 
-    internal static unsafe void bnn([In] CefRenderProcessHandler* p, [In] en* browser)
+    internal static unsafe void OnBrowserCreated([In] CefRenderProcessHandler* p, [In] CefBrowserRefPtr* browser)
     {
-        aza(browser);
+        Destroy(browser);
     }
 
-    internal static unsafe void bno([In] CefRenderProcessHandler* p, [In] en* browser)
+    internal static unsafe void OnBrowserDestroyed([In] CefRenderProcessHandler* p, [In] CefBrowserRefPtr* browser)
     {
-        aza(browser);
+        Destroy(browser);
     }
 
 
-    internal static unsafe void bnw([In] ep* p)
+    internal static unsafe void Destroy([In] CefLoadHandlerRefPtr* p)
     {
-        bpu((fi*)p);
+        Destroy((CefLoadHandlerRefPtrBase*)p);
     }
 
-    internal static unsafe void bnx([In] eq* p)
+    internal static unsafe void Destroy([In] eq* p)
     {
-        bpt((fh*)p);
+        Destroy((fh*)p);
     }
 
-    internal static unsafe void bny([In] es* p)
+    internal static unsafe void Destroy([In] es* p)
     {
-        bps((ff*)p);
+        Destroy((ff*)p);
     }
 
-    internal static unsafe void bnz([In] CefApp* p, [In] ay* process_type, [In] el* command_line)
+    internal static unsafe void OnBeforeCommandLineProcessing([In] CefApp* p, [In] CefString* process_type, [In] CefCommandLineRefPtr* command_line)
     {
-        bnk(command_line);
+        Destroy(command_line);
     }
 
-    internal static unsafe void boa([In] CefApp* p, [In] ev* registrar)
+    internal static unsafe void OnRegisterCustomSchemes([In] CefApp* p, [In] CefSchemeRegistrarRefPtr* registrar)
     {
-        beu(registrar);
+        Destroy(registrar);
     }
 
-    internal static unsafe void boe([In] ew* p)
+    internal static unsafe void Destroy([In] CefResourceBundleHandlerRefPtr* p)
     {
-        bpp((fb*)p);
+        Destroy((CefResourceBundleHandlerRefPtrBase*)p);
     }
 
-    internal static unsafe void bof([In] ex* p)
+    internal static unsafe void Destroy([In] CefBrowserProcessHandlerRefPtr* p)
     {
-        bpo((fa*)p);
+        Destroy((CefBrowserProcessHandlerRefPtrBase*)p);
     }
 
-    internal static unsafe void boi([In] CefAppUnmanagedWrapper* p)
+    internal static unsafe void AddRef([In] CefAppUnmanagedWrapper* p)
     {
         // The wrapper pointer is shifted back 56 bytes to the object start and forward 48 to its
         // reference count, so the count lives 8 bytes before this interface pointer.
-        bee((CefRefCount*)((nint)p - 56 + 48));
+        AddRef((CefRefCount*)((nint)p - 56 + 48));
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool bok([In] CefAppUnmanagedWrapper* p)
+    internal static unsafe bool Release([In] CefAppUnmanagedWrapper* p)
     {
         // Uses the same 56-then-48 offset as the add-reference path; both must agree or the wrong
         // memory is counted.
-        bool result = bdx((CefRefCount*)((nint)p - 56 + 48));
+        bool result = Release((CefRefCount*)((nint)p - 56 + 48));
         return result;
     }
 
-    internal static unsafe void bon([In] CefApp* p)
+    internal static unsafe void Destroy([In] CefApp* p)
     {
     }
 
-    internal static unsafe void bop([In] CefRenderProcessHandler* p)
+    internal static unsafe void Destroy([In] CefRenderProcessHandler* p)
     {
     }
 
-    internal static unsafe void boq([In] CefAppUnmanagedWrapper* p)
+    internal static unsafe void Destroy([In] CefAppUnmanagedWrapper* p)
     {
         // The destructor runs on the object 56 bytes past this pointer, then the base part at the
         // same address is torn down; derived before base.
-        boh((CefAppUnmanagedWrapper*)((nint)p + 56));
-        beh((CefBase*)((nint)p + 56));
+        DestroyMembers((CefAppUnmanagedWrapper*)((nint)p + 56));
+        Destroy((CefBase*)((nint)p + 56));
     }
 
-    internal static unsafe void bot([In] ko* p)
+    internal static unsafe void Destroy([In] CefAppRefPtr* p)
     {
-        bov((kp*)p);
+        Destroy((CefAppRefPtrBase*)p);
     }
 
     [SpecialName]
-    internal static unsafe ko* bou([In] ko* p, [In] ko* A_0)
+    internal static unsafe CefAppRefPtr* Assign([In] CefAppRefPtr* p, [In] CefAppRefPtr* A_0)
     {
-        bow((kp*)p, (kp*)A_0);
+        Assign((CefAppRefPtrBase*)p, (CefAppRefPtrBase*)A_0);
         return p;
     }
 
@@ -352,27 +352,27 @@ internal partial class Module1
         return p;
     }
 
-    internal static unsafe ex* bpq([In] ex* r, [In] CefBrowserProcessHandler* p)
+    internal static unsafe CefBrowserProcessHandlerRefPtr* Hold([In] CefBrowserProcessHandlerRefPtr* r, [In] CefBrowserProcessHandler* p)
     {
-        bpx((fa*)r, p);
+        Hold((CefBrowserProcessHandlerRefPtrBase*)r, p);
         return r;
     }
 
-    internal static unsafe ew* bpr(ew* r, [In] CefResourceBundleHandler* p)
+    internal static unsafe CefResourceBundleHandlerRefPtr* Hold(CefResourceBundleHandlerRefPtr* r, [In] CefResourceBundleHandler* p)
     {
-        bpy((fb*)r, p);
+        Hold((CefResourceBundleHandlerRefPtrBase*)r, p);
         return r;
     }
 
-    internal static unsafe ko* bou(ko* r, CefApp* p)
+    internal static unsafe CefAppRefPtr* Hold(CefAppRefPtr* r, CefApp* p)
     {
-        bow((kp*)r, p);
+        Hold((CefAppRefPtrBase*)r, p);
         return r;
     }
 
-    internal static unsafe ep* bpv(ep* r, CefLoadHandler* p)
+    internal static unsafe CefLoadHandlerRefPtr* Hold(CefLoadHandlerRefPtr* r, CefLoadHandler* p)
     {
-        bpz((fi*)r, p);
+        Hold((CefLoadHandlerRefPtrBase*)r, p);
         return r;
     }
 
@@ -443,31 +443,31 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe void bqw([In] JavascriptPropertyHandler* p)
+    internal static unsafe void AddRef([In] JavascriptPropertyHandler* p)
     {
         // The reference count lies 8 bytes before this interface pointer (back 24, forward 16),
         // the same pattern as the app wrapper with different offsets.
-        bee((CefRefCount*)((nint)p - 24 + 16));
+        AddRef((CefRefCount*)((nint)p - 24 + 16));
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool bqy(JavascriptPropertyHandler* p)
+    internal static unsafe bool Release(JavascriptPropertyHandler* p)
     {
         // Must use the same 24-then-16 offset as the add-reference call so both touch one counter.
-        bool result = bdx((CefRefCount*)((nint)p - 24 + 16));
+        bool result = Release((CefRefCount*)((nint)p - 24 + 16));
         return result;
     }
 
-    internal static unsafe void brb([In] CefV8Accessor* p)
+    internal static unsafe void Destroy([In] CefV8Accessor* p)
     {
     }
 
-    internal static unsafe void brc([In] JavascriptPropertyHandler* p)
+    internal static unsafe void Destroy([In] JavascriptPropertyHandler* p)
     {
         // Runs the derived destructor on the object 24 bytes past this pointer before the base
         // part at that address.
-        bqt((JavascriptPropertyHandler*)((nint)p + 24));
-        beh((CefBase*)((nint)p + 24));
+        DestroyMembers((JavascriptPropertyHandler*)((nint)p + 24));
+        Destroy((CefBase*)((nint)p + 24));
     }
 
     [SecuritySafeCritical]
@@ -1289,7 +1289,7 @@ internal partial class Module1
         return p;
     }
 
-    internal static unsafe CefV8Value* bwc(fy* p)
+    internal static unsafe CefV8Value* Get(CefV8ValueRefPtr* p)
     {
         // Reads the raw pointer held in the first word; no reference is added, so the caller does
         // not gain ownership.
@@ -1300,7 +1300,7 @@ internal partial class Module1
     internal static unsafe cu* bwe(cu* p, [In] cu* _Right)
     {
         // Only the source is passed on; the target is returned unchanged.
-        anm(_Right);
+        Destroy(_Right);
         cu* result = p;
         return result;
     }

@@ -48,33 +48,33 @@ internal struct CefLoadHandler { }
 internal struct CefRefCount { }
 internal struct CefRenderProcessHandler { }
 internal struct CefResourceBundleHandler { }
+internal struct CefString { }
 internal struct CefV8Accessor { }
 internal struct CefV8Value { }
 internal struct JavascriptPropertyHandler { }
 
 // Holders of engine objects by reference: the object's address in the first 4 bytes.
-internal struct aw { }
-internal struct ay { }
+internal struct CefListValueRefPtr { }
 internal struct cu { }
-internal struct el { }
-internal struct en { }
-internal struct ep { }
+internal struct CefCommandLineRefPtr { }
+internal struct CefBrowserRefPtr { }
+internal struct CefLoadHandlerRefPtr { }
 internal struct eq { }
 internal struct es { }
-internal struct ev { }
-internal struct ew { }
-internal struct ex { }
-internal struct fa { }
-internal struct fb { }
+internal struct CefSchemeRegistrarRefPtr { }
+internal struct CefResourceBundleHandlerRefPtr { }
+internal struct CefBrowserProcessHandlerRefPtr { }
+internal struct CefBrowserProcessHandlerRefPtrBase { }
+internal struct CefResourceBundleHandlerRefPtrBase { }
 internal struct ff { }
 internal struct fh { }
-internal struct fi { }
-internal struct fm { }
+internal struct CefLoadHandlerRefPtrBase { }
+internal struct CefCommandLineRefPtrBase { }
 internal struct fr { }
 internal struct fs { }
-internal struct fy { }
-internal struct ko { }
-internal struct kp { }
+internal struct CefV8ValueRefPtr { }
+internal struct CefAppRefPtr { }
+internal struct CefAppRefPtrBase { }
 
 // Native slots that keep a GCHandle of a managed object in 4 bytes.
 internal struct CallbackRegistryHandle { }

@@ -72,19 +72,19 @@ public unsafe class Module1Tests
     {
         fixed (int* start = new int[32])
         {
-            // boi and bok take the interface pointer 56 bytes in; the count is 8 bytes before it.
+            // AddRef and Release take the interface pointer 56 bytes in; the count is 8 bytes before it.
             var app = (CefAppUnmanagedWrapper*)((nint)start + 56);
-            Module1.boi(app);
-            Module1.boi(app);
-            Assert.False(Module1.bok(app));
-            Assert.True(Module1.bok(app));
+            Module1.AddRef(app);
+            Module1.AddRef(app);
+            Assert.False(Module1.Release(app));
+            Assert.True(Module1.Release(app));
 
-            // boq tears down the wrapper 56 bytes past its pointer: slots at 60 to 72.
+            // Destroy tears down the wrapper 56 bytes past its pointer: slots at 60 to 72.
             Module1.AllocHandle((BrowserCallbackHandle*)At(start, 60));
             Module1.AllocHandle((BrowsersHandle*)At(start, 64));
             Module1.AllocHandle((SchemesHandle*)At(start, 68));
             Module1.AllocHandle((ExtensionsHandle*)At(start, 72));
-            Module1.boq((CefAppUnmanagedWrapper*)start);
+            Module1.Destroy((CefAppUnmanagedWrapper*)start);
             Assert.Equal(new[] { 0, 0, 0, 0 }, new[] { start[15], start[16], start[17], start[18] });
         }
     }
@@ -95,12 +95,12 @@ public unsafe class Module1Tests
         fixed (int* start = new int[16])
         {
             var handler = (JavascriptPropertyHandler*)((nint)start + 24);
-            Module1.bqw(handler);
-            Assert.True(Module1.bqy(handler));
+            Module1.AddRef(handler);
+            Assert.True(Module1.Release(handler));
 
             Module1.AllocHandle((PropertyGetterHandle*)At(start, 28));
             Module1.AllocHandle((PropertySetterHandle*)At(start, 32));
-            Module1.brc((JavascriptPropertyHandler*)start);
+            Module1.Destroy((JavascriptPropertyHandler*)start);
             Assert.Equal(0, start[7]);
             Assert.Equal(0, start[8]);
         }
@@ -112,21 +112,21 @@ public unsafe class Module1Tests
         void* app = EngineStub.NewObject();
         void* other = EngineStub.NewObject();
         int holder, second;
-        Module1.bou((ko*)&holder, (CefApp*)app);
+        Module1.Hold((CefAppRefPtr*)&holder, (CefApp*)app);
         Assert.Equal(2, *EngineStub.Count(app));
-        Module1.bou((ko*)&second, (CefApp*)other);
-        Module1.bou((ko*)&second, (ko*)&holder);
+        Module1.Hold((CefAppRefPtr*)&second, (CefApp*)other);
+        Module1.Assign((CefAppRefPtr*)&second, (CefAppRefPtr*)&holder);
         Assert.Equal(3, *EngineStub.Count(app));
         Assert.Equal(1, *EngineStub.Count(other));
-        Assert.Equal((nint)app, (nint)Module1.bwc((fy*)&second));
-        Module1.bot((ko*)&second);
-        Module1.bot((ko*)&holder);
+        Assert.Equal((nint)app, (nint)Module1.Get((CefV8ValueRefPtr*)&second));
+        Module1.Destroy((CefAppRefPtr*)&second);
+        Module1.Destroy((CefAppRefPtr*)&holder);
         Assert.Equal(1, *EngineStub.Count(app));
 
         int empty = -1;
-        Module1.bou((ko*)&empty, (CefApp*)null);
+        Module1.Hold((CefAppRefPtr*)&empty, (CefApp*)null);
         Assert.Equal(0, empty);
-        Module1.bot((ko*)&empty);
+        Module1.Destroy((CefAppRefPtr*)&empty);
     }
 
     [Fact]
@@ -135,16 +135,16 @@ public unsafe class Module1Tests
         void* browser = EngineStub.NewObject();
         var callbacks = new Action<IntPtr>[]
         {
-            h => Module1.bnl(null, (aw*)h),
-            h => Module1.bnn(null, (en*)h),
-            h => Module1.bno(null, (en*)h),
-            h => Module1.bnz(null, null, (el*)h),
-            h => Module1.boa(null, (ev*)h),
+            h => Module1.OnRenderThreadCreated(null, (CefListValueRefPtr*)h),
+            h => Module1.OnBrowserCreated(null, (CefBrowserRefPtr*)h),
+            h => Module1.OnBrowserDestroyed(null, (CefBrowserRefPtr*)h),
+            h => Module1.OnBeforeCommandLineProcessing(null, null, (CefCommandLineRefPtr*)h),
+            h => Module1.OnRegisterCustomSchemes(null, (CefSchemeRegistrarRefPtr*)h),
         };
         foreach (var callback in callbacks)
         {
             int byValue;
-            Module1.bou((ko*)&byValue, (CefApp*)browser);
+            Module1.Hold((CefAppRefPtr*)&byValue, (CefApp*)browser);
             callback((IntPtr)(&byValue));
             Assert.Equal(1, *EngineStub.Count(browser));
         }
