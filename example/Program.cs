@@ -9,19 +9,19 @@ internal static unsafe class Program
     {
         string name = args.Length > 0 ? args[0] : "main window";
 
-        mc info, copy;
-        Module1.buv(&info);
+        CefWindowInfoBase info, copy;
+        Module1.Init(&info);
         fixed (char* text = name)
         {
             Module1.cef_string_utf16_set(text, (uint)name.Length, (_cef_string_utf16_t*)((int*)&info + 2), 1);
         }
-        Module1.buv(&copy);
-        Module1.buw(&copy, &info);
+        Module1.Init(&copy);
+        Module1.Assign(&copy, &info);
         // The name sits at 4 in the window info, which sits at 4 in its wrapper: text, then length.
         int* named = (int*)&copy + 2;
         Console.WriteLine("window info copy: " + new string((char*)named[0], 0, named[1]));
-        Module1.btl((CefWindowInfo*)&copy);
-        Module1.btl((CefWindowInfo*)&info);
+        Module1.Destroy((CefWindowInfo*)&copy);
+        Module1.Destroy((CefWindowInfo*)&info);
 
         WideString source, target;
         fixed (char* text = "moved")

@@ -214,32 +214,32 @@ internal partial class Module1
 
     // Copies of the engine's plain value structs; they own nothing, so copy makes no difference.
 
-    internal static unsafe void brx([In] _cef_point_t* src, [In] _cef_point_t* target, [In][MarshalAs(UnmanagedType.U1)] bool copy)
+    internal static unsafe void SetFields([In] _cef_point_t* src, [In] _cef_point_t* target, [In][MarshalAs(UnmanagedType.U1)] bool copy)
     {
         *target = *src;
     }
 
-    internal static unsafe void bsd([In] _cef_rect_t* src, [In] _cef_rect_t* target, [In][MarshalAs(UnmanagedType.U1)] bool copy)
+    internal static unsafe void SetFields([In] _cef_rect_t* src, [In] _cef_rect_t* target, [In][MarshalAs(UnmanagedType.U1)] bool copy)
     {
         *target = *src;
     }
 
-    internal static unsafe void bsj([In] _cef_size_t* src, [In] _cef_size_t* target, [In][MarshalAs(UnmanagedType.U1)] bool copy)
+    internal static unsafe void SetFields([In] _cef_size_t* src, [In] _cef_size_t* target, [In][MarshalAs(UnmanagedType.U1)] bool copy)
     {
         *target = *src;
     }
 
-    internal static unsafe void bsp([In] _cef_draggable_region_t* src, [In] _cef_draggable_region_t* target, [In][MarshalAs(UnmanagedType.U1)] bool copy)
+    internal static unsafe void SetFields([In] _cef_draggable_region_t* src, [In] _cef_draggable_region_t* target, [In][MarshalAs(UnmanagedType.U1)] bool copy)
     {
         *target = *src;
     }
 
-    internal static unsafe void bsv([In] _cef_screen_info_t* src, [In] _cef_screen_info_t* target, [In][MarshalAs(UnmanagedType.U1)] bool copy)
+    internal static unsafe void SetFields([In] _cef_screen_info_t* src, [In] _cef_screen_info_t* target, [In][MarshalAs(UnmanagedType.U1)] bool copy)
     {
         *target = *src;
     }
 
-    internal static unsafe void btb([In] _cef_page_range_t* src, [In] _cef_page_range_t* target, [In][MarshalAs(UnmanagedType.U1)] bool copy)
+    internal static unsafe void SetFields([In] _cef_page_range_t* src, [In] _cef_page_range_t* target, [In][MarshalAs(UnmanagedType.U1)] bool copy)
     {
         *target = *src;
     }
@@ -247,67 +247,67 @@ internal partial class Module1
     // Wrapper destructors: the raw struct is cleared only when the flag word says the wrapper
     // keeps its own data (0); otherwise its owner does that.
 
-    internal static unsafe void bqk(kq* p)
+    internal static unsafe void Destroy(CefMainArgsBase* p)
     {
         if (*(int*)((nint)p + 8) == 0)
         {
-            bqj((_cef_main_args_t*)((nint)p + 4));
+            Clear((_cef_main_args_t*)((nint)p + 4));
         }
     }
 
-    internal static unsafe void bto(mc* p)
+    internal static unsafe void Destroy(CefWindowInfoBase* p)
     {
         if (*(int*)((nint)p + 60) == 0)
         {
-            buu((_cef_window_info_t*)((nint)p + 4));
+            Clear((_cef_window_info_t*)((nint)p + 4));
         }
     }
 
-    internal static unsafe void btq(md* p)
+    internal static unsafe void Destroy(CefPageRangeBase* p)
     {
         if (*(int*)((nint)p + 12) == 0)
         {
-            buy((_cef_page_range_t*)((nint)p + 4));
+            Clear((_cef_page_range_t*)((nint)p + 4));
         }
     }
 
-    internal static unsafe void bts(me* p)
+    internal static unsafe void Destroy(CefScreenInfoBase* p)
     {
         if (*(int*)((nint)p + 52) == 0)
         {
-            bvb((_cef_screen_info_t*)((nint)p + 4));
+            Clear((_cef_screen_info_t*)((nint)p + 4));
         }
     }
 
-    internal static unsafe void btu(mf* p)
+    internal static unsafe void Destroy(CefDraggableRegionBase* p)
     {
         if (*(int*)((nint)p + 24) == 0)
         {
-            bve((_cef_draggable_region_t*)((nint)p + 4));
+            Clear((_cef_draggable_region_t*)((nint)p + 4));
         }
     }
 
-    internal static unsafe void btw(ft* p)
+    internal static unsafe void Destroy(CefSizeBase* p)
     {
         if (*(int*)((nint)p + 12) == 0)
         {
-            bvh((_cef_size_t*)((nint)p + 4));
+            Clear((_cef_size_t*)((nint)p + 4));
         }
     }
 
-    internal static unsafe void bty(mg* p)
+    internal static unsafe void Destroy(CefRectBase* p)
     {
         if (*(int*)((nint)p + 20) == 0)
         {
-            bvk((_cef_rect_t*)((nint)p + 4));
+            Clear((_cef_rect_t*)((nint)p + 4));
         }
     }
 
-    internal static unsafe void bua(mh* p)
+    internal static unsafe void Destroy(CefPointBase* p)
     {
         if (*(int*)((nint)p + 12) == 0)
         {
-            bvn((_cef_point_t*)((nint)p + 4));
+            Clear((_cef_point_t*)((nint)p + 4));
         }
     }
 

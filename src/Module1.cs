@@ -376,11 +376,11 @@ internal partial class Module1
         return r;
     }
 
-    internal static unsafe void bqe(_cef_main_args_t* s)
+    internal static unsafe void InitFields(_cef_main_args_t* s)
     {
     }
 
-    internal static unsafe void bqf(kq* p)
+    internal static unsafe void Init(CefMainArgsBase* p)
     {
         nint obj;
         if (p != null)
@@ -406,21 +406,21 @@ internal partial class Module1
         {
             obj2 = 0;
         }
-        bqe((_cef_main_args_t*)obj2);
+        InitFields((_cef_main_args_t*)obj2);
     }
 
-    internal static unsafe void bqi([In] _cef_main_args_t* s)
+    internal static unsafe void ClearFields([In] _cef_main_args_t* s)
     {
     }
 
-    internal static unsafe void bqj([In] _cef_main_args_t* s)
+    internal static unsafe void Clear([In] _cef_main_args_t* s)
     {
-        bqi(s);
+        ClearFields(s);
     }
 
-    internal static unsafe void bql([In] CefMainArgs* p)
+    internal static unsafe void Destroy([In] CefMainArgs* p)
     {
-        bqk((kq*)p);
+        Destroy((CefMainArgsBase*)p);
     }
 
     [SecuritySafeCritical]
@@ -587,101 +587,101 @@ internal partial class Module1
         return p;
     }
 
-    internal static unsafe void brv(_cef_point_t* s)
+    internal static unsafe void InitFields(_cef_point_t* s)
     {
     }
 
-    internal static unsafe void brw([In] _cef_point_t* s)
+    internal static unsafe void ClearFields([In] _cef_point_t* s)
     {
     }
 
-    internal static unsafe void bsa(CefPoint* p)
+    internal static unsafe void Destroy(CefPoint* p)
     {
-        bua((mh*)p);
+        Destroy((CefPointBase*)p);
     }
 
-    internal static unsafe void bsb([In] _cef_rect_t* s)
-    {
-    }
-
-    internal static unsafe void bsc(_cef_rect_t* s)
+    internal static unsafe void InitFields([In] _cef_rect_t* s)
     {
     }
 
-    internal static unsafe void bsg(CefRect* p)
-    {
-        bty((mg*)p);
-    }
-
-    internal static unsafe void bsh([In] _cef_size_t* s)
+    internal static unsafe void ClearFields(_cef_rect_t* s)
     {
     }
 
-    internal static unsafe void bsi([In] _cef_size_t* s)
+    internal static unsafe void Destroy(CefRect* p)
+    {
+        Destroy((CefRectBase*)p);
+    }
+
+    internal static unsafe void InitFields([In] _cef_size_t* s)
     {
     }
 
-    internal static unsafe void bsm(CefSize* p)
-    {
-        btw((ft*)p);
-    }
-
-    internal static unsafe void bsn([In] _cef_draggable_region_t* s)
+    internal static unsafe void ClearFields([In] _cef_size_t* s)
     {
     }
 
-    internal static unsafe void bso(_cef_draggable_region_t* s)
+    internal static unsafe void Destroy(CefSize* p)
+    {
+        Destroy((CefSizeBase*)p);
+    }
+
+    internal static unsafe void InitFields([In] _cef_draggable_region_t* s)
     {
     }
 
-    internal static unsafe void bss(CefDraggableRegion* p)
-    {
-        btu((mf*)p);
-    }
-
-    internal static unsafe void bst([In] _cef_screen_info_t* s)
+    internal static unsafe void ClearFields(_cef_draggable_region_t* s)
     {
     }
 
-    internal static unsafe void bsu([In] _cef_screen_info_t* s)
+    internal static unsafe void Destroy(CefDraggableRegion* p)
+    {
+        Destroy((CefDraggableRegionBase*)p);
+    }
+
+    internal static unsafe void InitFields([In] _cef_screen_info_t* s)
     {
     }
 
-    internal static unsafe void bsy(CefScreenInfo* p)
-    {
-        bts((me*)p);
-    }
-
-    internal static unsafe void bsz([In] _cef_page_range_t* s)
+    internal static unsafe void ClearFields([In] _cef_screen_info_t* s)
     {
     }
 
-    internal static unsafe void bta(_cef_page_range_t* s)
+    internal static unsafe void Destroy(CefScreenInfo* p)
+    {
+        Destroy((CefScreenInfoBase*)p);
+    }
+
+    internal static unsafe void InitFields([In] _cef_page_range_t* s)
     {
     }
 
-    internal static unsafe void bte([In] CefPageRange* p)
+    internal static unsafe void ClearFields(_cef_page_range_t* s)
     {
-        btq((md*)p);
     }
 
-    internal static unsafe void btf([In] _cef_main_args_t* src, [In] _cef_main_args_t* target, [In][MarshalAs(UnmanagedType.U1)] bool copy)
+    internal static unsafe void Destroy([In] CefPageRange* p)
+    {
+        Destroy((CefPageRangeBase*)p);
+    }
+
+    internal static unsafe void SetFields([In] _cef_main_args_t* src, [In] _cef_main_args_t* target, [In][MarshalAs(UnmanagedType.U1)] bool copy)
     {
         *(int*)target = *(int*)src;
     }
 
-    internal static unsafe void btg(_cef_window_info_t* s)
+    internal static unsafe void InitFields(_cef_window_info_t* s)
     {
     }
 
-    internal static unsafe void bth([In] _cef_window_info_t* s)
+    internal static unsafe void ClearFields([In] _cef_window_info_t* s)
     {
         // Clears the string field at offset 4 of the window info, which releases its text buffer
         // if the structure owned one.
         cef_string_utf16_clear((_cef_string_utf16_t*)((nint)s + 4));
     }
 
-    internal static unsafe void bti([In] _cef_window_info_t* src, [In] _cef_window_info_t* target, [In][MarshalAs(UnmanagedType.U1)] bool copy)
+    internal static unsafe void SetFields([In] _cef_window_info_t* src, [In] _cef_window_info_t* target, [In][MarshalAs(UnmanagedType.U1)] bool copy)
     {
         *(int*)target = *(int*)src;
         // The copy flag decides whether the text is duplicated into the target or the target only
@@ -699,9 +699,9 @@ internal partial class Module1
         *((int*)target + 13) = *((int*)src + 13);
     }
 
-    internal static unsafe void btl([In] CefWindowInfo* p)
+    internal static unsafe void Destroy([In] CefWindowInfo* p)
     {
-        bto((mc*)p);
+        Destroy((CefWindowInfoBase*)p);
     }
 
     [SpecialName]
@@ -769,12 +769,12 @@ internal partial class Module1
         return p;
     }
 
-    internal static unsafe void buu(_cef_window_info_t* s)
+    internal static unsafe void Clear(_cef_window_info_t* s)
     {
-        bth(s);
+        ClearFields(s);
     }
 
-    internal static unsafe void buv(mc* p)
+    internal static unsafe void Init(CefWindowInfoBase* p)
     {
         nint obj;
         if (p != null)
@@ -798,19 +798,19 @@ internal partial class Module1
         {
             obj2 = 0;
         }
-        btg((_cef_window_info_t*)obj2);
+        InitFields((_cef_window_info_t*)obj2);
     }
 
-    internal static unsafe mc* buw(mc* p, [In] _cef_window_info_t* s)
+    internal static unsafe CefWindowInfoBase* Assign(CefWindowInfoBase* p, [In] _cef_window_info_t* s)
     {
         // Copies with the copy flag set, so the wrapper gets its own string buffer rather than
         // sharing the source's.
-        bvq(p, s, true);
-        mc* result = p;
+        Set(p, s, true);
+        CefWindowInfoBase* result = p;
         return result;
     }
 
-    internal static unsafe mc* buw(mc* p, mc* s)
+    internal static unsafe CefWindowInfoBase* Assign(CefWindowInfoBase* p, CefWindowInfoBase* s)
     {
         // A null source gives a null structure pointer, which is then passed straight to the copy.
         nint obj;
@@ -822,20 +822,20 @@ internal partial class Module1
         {
             obj = 0;
         }
-        mc* result = buw(p, (_cef_window_info_t*)obj);
+        CefWindowInfoBase* result = Assign(p, (_cef_window_info_t*)obj);
         return result;
     }
 
-    internal static unsafe kq* bux(kq* p, _cef_main_args_t* s)
+    internal static unsafe CefMainArgsBase* Assign(CefMainArgsBase* p, _cef_main_args_t* s)
     {
         // Copies with ownership requested; the main-args copy takes only its first word and
         // ignores the flag.
-        bvr(p, s, true);
-        kq* result = p;
+        Set(p, s, true);
+        CefMainArgsBase* result = p;
         return result;
     }
 
-    internal static unsafe kq* bux(kq* p, kq* s)
+    internal static unsafe CefMainArgsBase* Assign(CefMainArgsBase* p, CefMainArgsBase* s)
     {
         nint obj;
         if (s != null)
@@ -846,16 +846,16 @@ internal partial class Module1
         {
             obj = 0;
         }
-        kq* result = bux(p, (_cef_main_args_t*)obj);
+        CefMainArgsBase* result = Assign(p, (_cef_main_args_t*)obj);
         return result;
     }
 
-    internal static unsafe void buy(_cef_page_range_t* s)
+    internal static unsafe void Clear(_cef_page_range_t* s)
     {
-        bta(s);
+        ClearFields(s);
     }
 
-    internal static unsafe void buz(md* p)
+    internal static unsafe void Init(CefPageRangeBase* p)
     {
         nint obj;
         if (p != null)
@@ -879,17 +879,17 @@ internal partial class Module1
         {
             obj2 = 0;
         }
-        bsz((_cef_page_range_t*)obj2);
+        InitFields((_cef_page_range_t*)obj2);
     }
 
-    internal static unsafe md* bva(md* p, _cef_page_range_t* s)
+    internal static unsafe CefPageRangeBase* Assign(CefPageRangeBase* p, _cef_page_range_t* s)
     {
-        bvs(p, s, true);
-        md* result = p;
+        Set(p, s, true);
+        CefPageRangeBase* result = p;
         return result;
     }
 
-    internal static unsafe md* bva(md* p, md* s)
+    internal static unsafe CefPageRangeBase* Assign(CefPageRangeBase* p, CefPageRangeBase* s)
     {
         nint obj;
         if (s != null)
@@ -900,16 +900,16 @@ internal partial class Module1
         {
             obj = 0;
         }
-        md* result = bva(p, (_cef_page_range_t*)obj);
+        CefPageRangeBase* result = Assign(p, (_cef_page_range_t*)obj);
         return result;
     }
 
-    internal static unsafe void bvb(_cef_screen_info_t* s)
+    internal static unsafe void Clear(_cef_screen_info_t* s)
     {
-        bsu(s);
+        ClearFields(s);
     }
 
-    internal static unsafe void bvc(me* p)
+    internal static unsafe void Init(CefScreenInfoBase* p)
     {
         nint obj;
         if (p != null)
@@ -932,17 +932,17 @@ internal partial class Module1
         {
             obj2 = 0;
         }
-        bst((_cef_screen_info_t*)obj2);
+        InitFields((_cef_screen_info_t*)obj2);
     }
 
-    internal static unsafe me* bvd(me* p, _cef_screen_info_t* s)
+    internal static unsafe CefScreenInfoBase* Assign(CefScreenInfoBase* p, _cef_screen_info_t* s)
     {
-        bvt(p, s, true);
-        me* result = p;
+        Set(p, s, true);
+        CefScreenInfoBase* result = p;
         return result;
     }
 
-    internal static unsafe me* bvd(me* p, me* s)
+    internal static unsafe CefScreenInfoBase* Assign(CefScreenInfoBase* p, CefScreenInfoBase* s)
     {
         nint obj;
         if (s != null)
@@ -953,16 +953,16 @@ internal partial class Module1
         {
             obj = 0;
         }
-        me* result = bvd(p, (_cef_screen_info_t*)obj);
+        CefScreenInfoBase* result = Assign(p, (_cef_screen_info_t*)obj);
         return result;
     }
 
-    internal static unsafe void bve(_cef_draggable_region_t* s)
+    internal static unsafe void Clear(_cef_draggable_region_t* s)
     {
-        bso(s);
+        ClearFields(s);
     }
 
-    internal static unsafe void bvf(mf* p)
+    internal static unsafe void Init(CefDraggableRegionBase* p)
     {
         nint obj;
         if (p != null)
@@ -985,17 +985,17 @@ internal partial class Module1
         {
             obj2 = 0;
         }
-        bsn((_cef_draggable_region_t*)obj2);
+        InitFields((_cef_draggable_region_t*)obj2);
     }
 
-    internal static unsafe mf* bvg(mf* p, _cef_draggable_region_t* s)
+    internal static unsafe CefDraggableRegionBase* Assign(CefDraggableRegionBase* p, _cef_draggable_region_t* s)
     {
-        bvu(p, s, true);
-        mf* result = p;
+        Set(p, s, true);
+        CefDraggableRegionBase* result = p;
         return result;
     }
 
-    internal static unsafe mf* bvg(mf* p, mf* s)
+    internal static unsafe CefDraggableRegionBase* Assign(CefDraggableRegionBase* p, CefDraggableRegionBase* s)
     {
         nint obj;
         if (s != null)
@@ -1006,16 +1006,16 @@ internal partial class Module1
         {
             obj = 0;
         }
-        mf* result = bvg(p, (_cef_draggable_region_t*)obj);
+        CefDraggableRegionBase* result = Assign(p, (_cef_draggable_region_t*)obj);
         return result;
     }
 
-    internal static unsafe void bvh(_cef_size_t* s)
+    internal static unsafe void Clear(_cef_size_t* s)
     {
-        bsi(s);
+        ClearFields(s);
     }
 
-    internal static unsafe void bvi(ft* p)
+    internal static unsafe void Init(CefSizeBase* p)
     {
         nint obj;
         if (p != null)
@@ -1038,17 +1038,17 @@ internal partial class Module1
         {
             obj2 = 0;
         }
-        bsh((_cef_size_t*)obj2);
+        InitFields((_cef_size_t*)obj2);
     }
 
-    internal static unsafe ft* bvj(ft* p, _cef_size_t* s)
+    internal static unsafe CefSizeBase* Assign(CefSizeBase* p, _cef_size_t* s)
     {
-        bvv(p, s, true);
-        ft* result = p;
+        Set(p, s, true);
+        CefSizeBase* result = p;
         return result;
     }
 
-    internal static unsafe ft* bvj(ft* p, ft* s)
+    internal static unsafe CefSizeBase* Assign(CefSizeBase* p, CefSizeBase* s)
     {
         nint obj;
         if (s != null)
@@ -1059,16 +1059,16 @@ internal partial class Module1
         {
             obj = 0;
         }
-        ft* result = bvj(p, (_cef_size_t*)obj);
+        CefSizeBase* result = Assign(p, (_cef_size_t*)obj);
         return result;
     }
 
-    internal static unsafe void bvk(_cef_rect_t* s)
+    internal static unsafe void Clear(_cef_rect_t* s)
     {
-        bsc(s);
+        ClearFields(s);
     }
 
-    internal static unsafe void bvl(mg* p)
+    internal static unsafe void Init(CefRectBase* p)
     {
         nint obj;
         if (p != null)
@@ -1091,17 +1091,17 @@ internal partial class Module1
         {
             obj2 = 0;
         }
-        bsb((_cef_rect_t*)obj2);
+        InitFields((_cef_rect_t*)obj2);
     }
 
-    internal static unsafe mg* bvm(mg* p, _cef_rect_t* s)
+    internal static unsafe CefRectBase* Assign(CefRectBase* p, _cef_rect_t* s)
     {
-        bvw(p, s, true);
-        mg* result = p;
+        Set(p, s, true);
+        CefRectBase* result = p;
         return result;
     }
 
-    internal static unsafe mg* bvm(mg* p, mg* s)
+    internal static unsafe CefRectBase* Assign(CefRectBase* p, CefRectBase* s)
     {
         nint obj;
         if (s != null)
@@ -1112,16 +1112,16 @@ internal partial class Module1
         {
             obj = 0;
         }
-        mg* result = bvm(p, (_cef_rect_t*)obj);
+        CefRectBase* result = Assign(p, (_cef_rect_t*)obj);
         return result;
     }
 
-    internal static unsafe void bvn(_cef_point_t* s)
+    internal static unsafe void Clear(_cef_point_t* s)
     {
-        brw(s);
+        ClearFields(s);
     }
 
-    internal static unsafe void bvo(mh* p)
+    internal static unsafe void Init(CefPointBase* p)
     {
         nint obj;
         if (p != null)
@@ -1144,17 +1144,17 @@ internal partial class Module1
         {
             obj2 = 0;
         }
-        brv((_cef_point_t*)obj2);
+        InitFields((_cef_point_t*)obj2);
     }
 
-    internal static unsafe mh* bvp(mh* p, _cef_point_t* s)
+    internal static unsafe CefPointBase* Assign(CefPointBase* p, _cef_point_t* s)
     {
-        bvx(p, s, true);
-        mh* result = p;
+        Set(p, s, true);
+        CefPointBase* result = p;
         return result;
     }
 
-    internal static unsafe mh* bvp(mh* p, mh* s)
+    internal static unsafe CefPointBase* Assign(CefPointBase* p, CefPointBase* s)
     {
         nint obj;
         if (s != null)
@@ -1165,11 +1165,11 @@ internal partial class Module1
         {
             obj = 0;
         }
-        mh* result = bvp(p, (_cef_point_t*)obj);
+        CefPointBase* result = Assign(p, (_cef_point_t*)obj);
         return result;
     }
 
-    internal static unsafe void bvq(mc* p, [In] _cef_window_info_t* source, [In][MarshalAs(UnmanagedType.U1)] bool copy)
+    internal static unsafe void Set(CefWindowInfoBase* p, [In] _cef_window_info_t* source, [In][MarshalAs(UnmanagedType.U1)] bool copy)
     {
         nint obj;
         if (p != null)
@@ -1182,10 +1182,10 @@ internal partial class Module1
         }
         // Copies into the structure embedded at offset 4 of the wrapper; a null wrapper yields a
         // null target.
-        bti(source, (_cef_window_info_t*)obj, copy);
+        SetFields(source, (_cef_window_info_t*)obj, copy);
     }
 
-    internal static unsafe void bvr([In] kq* p, [In] _cef_main_args_t* source, [In][MarshalAs(UnmanagedType.U1)] bool copy)
+    internal static unsafe void Set([In] CefMainArgsBase* p, [In] _cef_main_args_t* source, [In][MarshalAs(UnmanagedType.U1)] bool copy)
     {
         nint obj;
         if (p != null)
@@ -1196,10 +1196,10 @@ internal partial class Module1
         {
             obj = 0;
         }
-        btf(source, (_cef_main_args_t*)obj, copy);
+        SetFields(source, (_cef_main_args_t*)obj, copy);
     }
 
-    internal static unsafe void bvs(md* p, _cef_page_range_t* source, [MarshalAs(UnmanagedType.U1)] bool copy)
+    internal static unsafe void Set(CefPageRangeBase* p, _cef_page_range_t* source, [MarshalAs(UnmanagedType.U1)] bool copy)
     {
         nint obj;
         if (p != null)
@@ -1210,10 +1210,10 @@ internal partial class Module1
         {
             obj = 0;
         }
-        btb(source, (_cef_page_range_t*)obj, copy);
+        SetFields(source, (_cef_page_range_t*)obj, copy);
     }
 
-    internal static unsafe void bvt(me* p, _cef_screen_info_t* source, [MarshalAs(UnmanagedType.U1)] bool copy)
+    internal static unsafe void Set(CefScreenInfoBase* p, _cef_screen_info_t* source, [MarshalAs(UnmanagedType.U1)] bool copy)
     {
         nint obj;
         if (p != null)
@@ -1224,10 +1224,10 @@ internal partial class Module1
         {
             obj = 0;
         }
-        bsv(source, (_cef_screen_info_t*)obj, copy);
+        SetFields(source, (_cef_screen_info_t*)obj, copy);
     }
 
-    internal static unsafe void bvu(mf* p, _cef_draggable_region_t* source, [MarshalAs(UnmanagedType.U1)] bool copy)
+    internal static unsafe void Set(CefDraggableRegionBase* p, _cef_draggable_region_t* source, [MarshalAs(UnmanagedType.U1)] bool copy)
     {
         nint obj;
         if (p != null)
@@ -1238,10 +1238,10 @@ internal partial class Module1
         {
             obj = 0;
         }
-        bsp(source, (_cef_draggable_region_t*)obj, copy);
+        SetFields(source, (_cef_draggable_region_t*)obj, copy);
     }
 
-    internal static unsafe void bvv(ft* p, [In] _cef_size_t* source, [In][MarshalAs(UnmanagedType.U1)] bool copy)
+    internal static unsafe void Set(CefSizeBase* p, [In] _cef_size_t* source, [In][MarshalAs(UnmanagedType.U1)] bool copy)
     {
         nint obj;
         if (p != null)
@@ -1252,10 +1252,10 @@ internal partial class Module1
         {
             obj = 0;
         }
-        bsj(source, (_cef_size_t*)obj, copy);
+        SetFields(source, (_cef_size_t*)obj, copy);
     }
 
-    internal static unsafe void bvw(mg* p, [In] _cef_rect_t* source, [MarshalAs(UnmanagedType.U1)] bool copy)
+    internal static unsafe void Set(CefRectBase* p, [In] _cef_rect_t* source, [MarshalAs(UnmanagedType.U1)] bool copy)
     {
         nint obj;
         if (p != null)
@@ -1266,10 +1266,10 @@ internal partial class Module1
         {
             obj = 0;
         }
-        bsd(source, (_cef_rect_t*)obj, copy);
+        SetFields(source, (_cef_rect_t*)obj, copy);
     }
 
-    internal static unsafe void bvx(mh* p, [In] _cef_point_t* source, [In][MarshalAs(UnmanagedType.U1)] bool copy)
+    internal static unsafe void Set(CefPointBase* p, [In] _cef_point_t* source, [In][MarshalAs(UnmanagedType.U1)] bool copy)
     {
         nint obj;
         if (p != null)
@@ -1280,7 +1280,7 @@ internal partial class Module1
         {
             obj = 0;
         }
-        brx(source, (_cef_point_t*)obj, copy);
+        SetFields(source, (_cef_point_t*)obj, copy);
     }
 
     [SpecialName]

@@ -22,14 +22,14 @@ internal struct WideStringValue { }
 [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct _cef_point_t { }
 
 // Their wrappers: a 4-byte table pointer, the raw struct at 4, then the flag word.
-[StructLayout(LayoutKind.Sequential, Size = 12)] internal struct kq { }
-[StructLayout(LayoutKind.Sequential, Size = 64)] internal struct mc { }
-[StructLayout(LayoutKind.Sequential, Size = 16)] internal struct md { }
-[StructLayout(LayoutKind.Sequential, Size = 56)] internal struct me { }
-[StructLayout(LayoutKind.Sequential, Size = 28)] internal struct mf { }
-[StructLayout(LayoutKind.Sequential, Size = 16)] internal struct ft { }
-[StructLayout(LayoutKind.Sequential, Size = 24)] internal struct mg { }
-[StructLayout(LayoutKind.Sequential, Size = 16)] internal struct mh { }
+[StructLayout(LayoutKind.Sequential, Size = 12)] internal struct CefMainArgsBase { }
+[StructLayout(LayoutKind.Sequential, Size = 64)] internal struct CefWindowInfoBase { }
+[StructLayout(LayoutKind.Sequential, Size = 16)] internal struct CefPageRangeBase { }
+[StructLayout(LayoutKind.Sequential, Size = 56)] internal struct CefScreenInfoBase { }
+[StructLayout(LayoutKind.Sequential, Size = 28)] internal struct CefDraggableRegionBase { }
+[StructLayout(LayoutKind.Sequential, Size = 16)] internal struct CefSizeBase { }
+[StructLayout(LayoutKind.Sequential, Size = 24)] internal struct CefRectBase { }
+[StructLayout(LayoutKind.Sequential, Size = 16)] internal struct CefPointBase { }
 internal struct CefMainArgs { }
 internal struct CefWindowInfo { }
 internal struct CefPageRange { }

@@ -153,8 +153,8 @@ public unsafe class Module1Tests
     [Fact]
     public void A_copied_window_info_owns_its_name_and_keeps_every_field()
     {
-        mc source, copy;
-        Module1.buv(&source);
+        CefWindowInfoBase source, copy;
+        Module1.Init(&source);
         fixed (char* name = "main window")
         {
             Module1.cef_string_utf16_set(name, 11, (_cef_string_utf16_t*)At(&source, 8), 1);
@@ -165,8 +165,8 @@ public unsafe class Module1Tests
         {
             from[i] = i * 10;
         }
-        Module1.buv(&copy);
-        Module1.buw(&copy, &source);
+        Module1.Init(&copy);
+        Module1.Assign(&copy, &source);
         int* to = At(&copy, 4);
         Assert.NotEqual(from[1], to[1]);
         Assert.Equal("main window", new string((char*)to[1], 0, to[2]));
@@ -176,33 +176,33 @@ public unsafe class Module1Tests
             Assert.Equal(from[i], to[i]);
         }
 
-        Module1.btl((CefWindowInfo*)&copy);
+        Module1.Destroy((CefWindowInfo*)&copy);
         Assert.Equal(0, to[1]);
         Assert.Equal(0, to[2]);
         Assert.Equal("main window", new string((char*)from[1], 0, from[2]));
 
         // A wrapper whose flag says it does not keep its own data leaves the text alone.
         *At(&source, 60) = 1;
-        Module1.btl((CefWindowInfo*)&source);
+        Module1.Destroy((CefWindowInfo*)&source);
         Assert.Equal("main window", new string((char*)from[1], 0, from[2]));
     }
 
     [Fact]
     public void A_copied_screen_info_has_all_its_fields()
     {
-        me source, copy;
-        Module1.bvc(&source);
+        CefScreenInfoBase source, copy;
+        Module1.Init(&source);
         for (int i = 0; i < 12; i++)
         {
             At(&source, 4)[i] = i + 1;
         }
-        Module1.bvc(&copy);
-        Module1.bvd(&copy, &source);
+        Module1.Init(&copy);
+        Module1.Assign(&copy, &source);
         for (int i = 0; i < 12; i++)
         {
             Assert.Equal(i + 1, At(&copy, 4)[i]);
         }
-        Module1.bsy((CefScreenInfo*)&copy);
+        Module1.Destroy((CefScreenInfo*)&copy);
     }
 
     [Fact]
