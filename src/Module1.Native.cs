@@ -314,28 +314,28 @@ internal partial class Module1
     // Iterators keep their container link in the first word.
 
     [SpecialName]
-    internal static unsafe _Iterator_base12* blg(_Iterator_base12* p, _Iterator_base12* _Right)
+    internal static unsafe _Iterator_base12* Assign(_Iterator_base12* p, _Iterator_base12* _Right)
     {
         *(int*)p = *(int*)_Right;
         return p;
     }
 
-    internal static unsafe void bnh(_Iterator_base12* p)
+    internal static unsafe void LeaveContainer(_Iterator_base12* p)
     {
         *(int*)p = 0;
     }
 
     [SpecialName]
-    internal static unsafe mz* bup(mz* p, mz* A_0)
+    internal static unsafe mz* Assign(mz* p, mz* A_0)
     {
-        bus((nb*)p, (nb*)A_0);
+        Assign((nb*)p, (nb*)A_0);
         return p;
     }
 
     [SpecialName]
-    internal static unsafe na* bur(na* p, na* A_0)
+    internal static unsafe na* Assign(na* p, na* A_0)
     {
-        but((nc*)p, (nc*)A_0);
+        Assign((nc*)p, (nc*)A_0);
         return p;
     }
 }

@@ -558,7 +558,7 @@ internal partial class Module1
         return p;
     }
 
-    internal static unsafe void brs(exception_ptr* p)
+    internal static unsafe void Destroy(exception_ptr* p)
     {
         // Destroys the stored exception object; the pointer must not be used afterwards without a
         // fresh copy.
@@ -566,7 +566,7 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal static unsafe exception_ptr* brt(exception_ptr* p, exception_ptr* _Rhs)
+    internal static unsafe exception_ptr* Assign(exception_ptr* p, exception_ptr* _Rhs)
     {
         // Copies the exception pointer so both holders share the same exception; each must be
         // destroyed separately.
@@ -575,14 +575,14 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal static unsafe _Container_base12* arq(_Container_base12* p, _Container_base12* A_0)
+    internal static unsafe _Container_base12* Assign(_Container_base12* p, _Container_base12* A_0)
     {
         *(int*)p = 0;
         return p;
     }
 
     [SpecialName]
-    internal static unsafe ll* bru(ll* p, ll* A_0)
+    internal static unsafe ll* Assign(ll* p, ll* A_0)
     {
         return p;
     }
@@ -705,67 +705,67 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal static unsafe lv* btm(lv* p, lv* A_0)
+    internal static unsafe lv* Assign(lv* p, lv* A_0)
     {
         return p;
     }
 
-    internal static unsafe void bui(mx* p)
+    internal static unsafe void Destroy(mx* p)
     {
-        buk((mz*)p);
+        Destroy((mz*)p);
     }
 
-    internal static unsafe void buj(my* p)
+    internal static unsafe void Destroy(my* p)
     {
-        bum((na*)p);
+        Destroy((na*)p);
     }
 
-    internal static unsafe void buk(mz* p)
+    internal static unsafe void Destroy(mz* p)
     {
-        buo((nb*)p);
+        Destroy((nb*)p);
     }
 
     [SpecialName]
-    internal static unsafe mx* bul(mx* p, mx* A_0)
+    internal static unsafe mx* Assign(mx* p, mx* A_0)
     {
-        bup((mz*)p, (mz*)A_0);
+        Assign((mz*)p, (mz*)A_0);
         return p;
     }
 
-    internal static unsafe void bum(na* p)
+    internal static unsafe void Destroy(na* p)
     {
-        buq((nc*)p);
+        Destroy((nc*)p);
     }
 
 
     [SpecialName]
-    internal static unsafe my* bun(my* p, my* A_0)
+    internal static unsafe my* Assign(my* p, my* A_0)
     {
-        bur((na*)p, (na*)A_0);
+        Assign((na*)p, (na*)A_0);
         return p;
     }
 
-    internal static unsafe void buo(nb* p)
+    internal static unsafe void Destroy(nb* p)
     {
-        bnh((_Iterator_base12*)p);
+        LeaveContainer((_Iterator_base12*)p);
     }
 
-    internal static unsafe void buq(nc* p)
+    internal static unsafe void Destroy(nc* p)
     {
-        bnh((_Iterator_base12*)p);
+        LeaveContainer((_Iterator_base12*)p);
     }
 
     [SpecialName]
-    internal static unsafe nb* bus(nb* p, nb* A_0)
+    internal static unsafe nb* Assign(nb* p, nb* A_0)
     {
-        blg((_Iterator_base12*)p, (_Iterator_base12*)A_0);
+        Assign((_Iterator_base12*)p, (_Iterator_base12*)A_0);
         return p;
     }
 
     [SpecialName]
-    internal static unsafe nc* but(nc* p, nc* A_0)
+    internal static unsafe nc* Assign(nc* p, nc* A_0)
     {
-        blg((_Iterator_base12*)p, (_Iterator_base12*)A_0);
+        Assign((_Iterator_base12*)p, (_Iterator_base12*)A_0);
         return p;
     }
 
@@ -1284,7 +1284,7 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal static unsafe dy* aro(dy* p, dy* A_0)
+    internal static unsafe dy* Assign(dy* p, dy* A_0)
     {
         return p;
     }

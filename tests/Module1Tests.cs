@@ -218,22 +218,22 @@ public unsafe class Module1Tests
             caught = e;
         }
         int original = (int)(IntPtr)GCHandle.Alloc(caught), copy;
-        Module1.brt((exception_ptr*)&copy, (exception_ptr*)&original);
-        Module1.brs((exception_ptr*)&original);
+        Module1.Assign((exception_ptr*)&copy, (exception_ptr*)&original);
+        Module1.Destroy((exception_ptr*)&original);
         Assert.Equal(0, original);
         Assert.Same(caught, ((GCHandle)new IntPtr(copy)).Target);
-        Module1.brs((exception_ptr*)&copy);
+        Module1.Destroy((exception_ptr*)&copy);
     }
 
     [Fact]
     public void Iterators_take_and_leave_their_container_link()
     {
         int iterator = 0, other = 0x5000, part = 0x6000;
-        Module1.bul((mx*)&iterator, (mx*)&other);
+        Module1.Assign((mx*)&iterator, (mx*)&other);
         Assert.Equal(other, iterator);
-        Module1.bui((mx*)&iterator);
+        Module1.Destroy((mx*)&iterator);
         Assert.Equal(0, iterator);
-        Module1.arq((_Container_base12*)&part, (_Container_base12*)&other);
+        Module1.Assign((_Container_base12*)&part, (_Container_base12*)&other);
         Assert.Equal(0, part);
     }
 }
