@@ -141,13 +141,13 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal static unsafe CefAppRefPtrBase* Assign(CefAppRefPtrBase* p, CefAppRefPtrBase* A_0)
+    internal static unsafe CefAppRefPtrBase* Assign(CefAppRefPtrBase* p, CefAppRefPtrBase* _Right)
     {
         // The new object gains its reference before the old one loses its own, so assigning a
         // holder to itself keeps the object alive.
         void* old = (void*)*(int*)p;
-        AddRefObject((void*)*(int*)A_0);
-        *(int*)p = *(int*)A_0;
+        AddRefObject((void*)*(int*)_Right);
+        *(int*)p = *(int*)_Right;
         ReleaseObject(old);
         return p;
     }
@@ -326,16 +326,16 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal static unsafe mz* Assign(mz* p, mz* A_0)
+    internal static unsafe mz* Assign(mz* p, mz* _Right)
     {
-        Assign((nb*)p, (nb*)A_0);
+        Assign((nb*)p, (nb*)_Right);
         return p;
     }
 
     [SpecialName]
-    internal static unsafe na* Assign(na* p, na* A_0)
+    internal static unsafe na* Assign(na* p, na* _Right)
     {
-        Assign((nc*)p, (nc*)A_0);
+        Assign((nc*)p, (nc*)_Right);
         return p;
     }
 }

@@ -148,9 +148,9 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal static unsafe CefAppRefPtr* Assign([In] CefAppRefPtr* p, [In] CefAppRefPtr* A_0)
+    internal static unsafe CefAppRefPtr* Assign([In] CefAppRefPtr* p, [In] CefAppRefPtr* _Right)
     {
-        Assign((CefAppRefPtrBase*)p, (CefAppRefPtrBase*)A_0);
+        Assign((CefAppRefPtrBase*)p, (CefAppRefPtrBase*)_Right);
         return p;
     }
 
@@ -161,10 +161,10 @@ internal partial class Module1
         // The native slot holds a GCHandle stored as a 32-bit integer; this layout only
         // round-trips where pointers are 32 bits wide.
         IntPtr intPtr = new IntPtr(*(int*)p);
-        GCHandle gCHandle = (GCHandle)intPtr;
+        GCHandle handle = (GCHandle)intPtr;
         // Freeing the handle releases the managed object for collection; the slot is zeroed so a
         // second free or a later read does not reuse a stale handle.
-        gCHandle.Free();
+        handle.Free();
         *(int*)p = 0;
     }
 
@@ -186,8 +186,8 @@ internal partial class Module1
         // assigned through the setter.
         List<CefCustomScheme> result = null;
         IntPtr intPtr = new IntPtr(*(int*)p);
-        GCHandle gCHandle = (GCHandle)intPtr;
-        result = (List<CefCustomScheme>)gCHandle.Target;
+        GCHandle handle = (GCHandle)intPtr;
+        result = (List<CefCustomScheme>)handle.Target;
         return result;
     }
 
@@ -197,10 +197,10 @@ internal partial class Module1
     {
         SchemesHandle* result = null;
         IntPtr intPtr = new IntPtr(*(int*)p);
-        GCHandle gCHandle = (GCHandle)intPtr;
+        GCHandle handle = (GCHandle)intPtr;
         // Replaces the target of the existing handle rather than allocating a new one, so the
         // handle value in the native slot stays the same.
-        gCHandle.Target = t;
+        handle.Target = t;
         result = p;
         return result;
     }
@@ -210,10 +210,10 @@ internal partial class Module1
     internal static unsafe void FreeHandle([In] SchemesHandle* p)
     {
         IntPtr intPtr = new IntPtr(*(int*)p);
-        GCHandle gCHandle = (GCHandle)intPtr;
+        GCHandle handle = (GCHandle)intPtr;
         // The slot must have been set up by the matching allocator; freeing a zero or already
         // freed handle throws.
-        gCHandle.Free();
+        handle.Free();
         *(int*)p = 0;
     }
 
@@ -234,8 +234,8 @@ internal partial class Module1
         // The slot stores the handle as a 32-bit integer and is turned back into a handle before
         // its target is read.
         IntPtr intPtr = new IntPtr(*(int*)p);
-        GCHandle gCHandle = (GCHandle)intPtr;
-        result = (List<CefExtension>)gCHandle.Target;
+        GCHandle handle = (GCHandle)intPtr;
+        result = (List<CefExtension>)handle.Target;
         return result;
     }
 
@@ -245,9 +245,9 @@ internal partial class Module1
     {
         ExtensionsHandle* result = null;
         IntPtr intPtr = new IntPtr(*(int*)p);
-        GCHandle gCHandle = (GCHandle)intPtr;
+        GCHandle handle = (GCHandle)intPtr;
         // The handle keeps the extension list alive for as long as the native slot owns it.
-        gCHandle.Target = t;
+        handle.Target = t;
         result = p;
         return result;
     }
@@ -257,8 +257,8 @@ internal partial class Module1
     internal static unsafe void FreeHandle([In] ExtensionsHandle* p)
     {
         IntPtr intPtr = new IntPtr(*(int*)p);
-        GCHandle gCHandle = (GCHandle)intPtr;
-        gCHandle.Free();
+        GCHandle handle = (GCHandle)intPtr;
+        handle.Free();
         *(int*)p = 0;
     }
 
@@ -278,8 +278,8 @@ internal partial class Module1
         // stored with the setter.
         ConcurrentDictionary<int, CefBrowserWrapper> result = null;
         IntPtr intPtr = new IntPtr(*(int*)p);
-        GCHandle gCHandle = (GCHandle)intPtr;
-        result = (ConcurrentDictionary<int, CefBrowserWrapper>)gCHandle.Target;
+        GCHandle handle = (GCHandle)intPtr;
+        result = (ConcurrentDictionary<int, CefBrowserWrapper>)handle.Target;
         return result;
     }
 
@@ -289,10 +289,10 @@ internal partial class Module1
     {
         BrowsersHandle* result = null;
         IntPtr intPtr = new IntPtr(*(int*)p);
-        GCHandle gCHandle = (GCHandle)intPtr;
+        GCHandle handle = (GCHandle)intPtr;
         // Storing the map in the existing handle keeps the handle value constant for native code
         // that already copied the slot.
-        gCHandle.Target = t;
+        handle.Target = t;
         result = p;
         return result;
     }
@@ -302,9 +302,9 @@ internal partial class Module1
     internal static unsafe void FreeHandle([In] BrowsersHandle* p)
     {
         IntPtr intPtr = new IntPtr(*(int*)p);
-        GCHandle gCHandle = (GCHandle)intPtr;
+        GCHandle handle = (GCHandle)intPtr;
         // After this call the map can be collected unless other references remain.
-        gCHandle.Free();
+        handle.Free();
         *(int*)p = 0;
     }
 
@@ -323,10 +323,10 @@ internal partial class Module1
     {
         BrowserCallbackHandle* result = null;
         IntPtr intPtr = new IntPtr(*(int*)p);
-        GCHandle gCHandle = (GCHandle)intPtr;
+        GCHandle handle = (GCHandle)intPtr;
         // The callback delegate is pinned behind the handle so it is not collected while native
         // code can still call through the slot.
-        gCHandle.Target = t;
+        handle.Target = t;
         result = p;
         return result;
     }
@@ -336,10 +336,10 @@ internal partial class Module1
     internal static unsafe void FreeHandle([In] BrowserCallbackHandle* p)
     {
         IntPtr intPtr = new IntPtr(*(int*)p);
-        GCHandle gCHandle = (GCHandle)intPtr;
+        GCHandle handle = (GCHandle)intPtr;
         // The delegate is released here; any native caller using the slot after this point finds a
         // zero handle.
-        gCHandle.Free();
+        handle.Free();
         *(int*)p = 0;
     }
 
@@ -428,8 +428,8 @@ internal partial class Module1
     {
         JavascriptCallbackRegistry result = null;
         IntPtr intPtr = new IntPtr(*(int*)p);
-        GCHandle gCHandle = (GCHandle)intPtr;
-        result = (JavascriptCallbackRegistry)gCHandle.Target;
+        GCHandle handle = (GCHandle)intPtr;
+        result = (JavascriptCallbackRegistry)handle.Target;
         return result;
     }
 
@@ -438,8 +438,8 @@ internal partial class Module1
     {
         Func<object[], BrowserProcessResponse> result = null;
         IntPtr intPtr = new IntPtr(*(int*)p);
-        GCHandle gCHandle = (GCHandle)intPtr;
-        result = (Func<object[], BrowserProcessResponse>)gCHandle.Target;
+        GCHandle handle = (GCHandle)intPtr;
+        result = (Func<object[], BrowserProcessResponse>)handle.Target;
         return result;
     }
 
@@ -475,8 +475,8 @@ internal partial class Module1
     {
         Func<string, object, BrowserProcessResponse> result = null;
         IntPtr intPtr = new IntPtr(*(int*)p);
-        GCHandle gCHandle = (GCHandle)intPtr;
-        result = (Func<string, object, BrowserProcessResponse>)gCHandle.Target;
+        GCHandle handle = (GCHandle)intPtr;
+        result = (Func<string, object, BrowserProcessResponse>)handle.Target;
         return result;
     }
 
@@ -488,8 +488,8 @@ internal partial class Module1
         // Reuses the existing handle; the native slot keeps the same value while the function it
         // points at changes.
         IntPtr intPtr = new IntPtr(*(int*)p);
-        GCHandle gCHandle = (GCHandle)intPtr;
-        gCHandle.Target = t;
+        GCHandle handle = (GCHandle)intPtr;
+        handle.Target = t;
         result = p;
         return result;
     }
@@ -499,10 +499,10 @@ internal partial class Module1
     internal static unsafe void FreeHandle([In] PropertySetterHandle* p)
     {
         IntPtr intPtr = new IntPtr(*(int*)p);
-        GCHandle gCHandle = (GCHandle)intPtr;
+        GCHandle handle = (GCHandle)intPtr;
         // Frees the handle and zeroes the slot so the function may be collected and the slot is
         // not used again.
-        gCHandle.Free();
+        handle.Free();
         *(int*)p = 0;
     }
 
@@ -521,8 +521,8 @@ internal partial class Module1
     {
         Func<string, BrowserProcessResponse> result = null;
         IntPtr intPtr = new IntPtr(*(int*)p);
-        GCHandle gCHandle = (GCHandle)intPtr;
-        result = (Func<string, BrowserProcessResponse>)gCHandle.Target;
+        GCHandle handle = (GCHandle)intPtr;
+        result = (Func<string, BrowserProcessResponse>)handle.Target;
         return result;
     }
 
@@ -533,8 +533,8 @@ internal partial class Module1
         PropertyGetterHandle* result = null;
         // Same handle reuse as the other setters: only the target is swapped.
         IntPtr intPtr = new IntPtr(*(int*)p);
-        GCHandle gCHandle = (GCHandle)intPtr;
-        gCHandle.Target = t;
+        GCHandle handle = (GCHandle)intPtr;
+        handle.Target = t;
         result = p;
         return result;
     }
@@ -544,8 +544,8 @@ internal partial class Module1
     internal static unsafe void FreeHandle([In] PropertyGetterHandle* p)
     {
         IntPtr intPtr = new IntPtr(*(int*)p);
-        GCHandle gCHandle = (GCHandle)intPtr;
-        gCHandle.Free();
+        GCHandle handle = (GCHandle)intPtr;
+        handle.Free();
         *(int*)p = 0;
     }
 
@@ -575,14 +575,14 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal static unsafe _Container_base12* Assign(_Container_base12* p, _Container_base12* A_0)
+    internal static unsafe _Container_base12* Assign(_Container_base12* p, _Container_base12* _Right)
     {
         *(int*)p = 0;
         return p;
     }
 
     [SpecialName]
-    internal static unsafe ll* Assign(ll* p, ll* A_0)
+    internal static unsafe ll* Assign(ll* p, ll* _Right)
     {
         return p;
     }
@@ -705,7 +705,7 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal static unsafe lv* Assign(lv* p, lv* A_0)
+    internal static unsafe lv* Assign(lv* p, lv* _Right)
     {
         return p;
     }
@@ -726,9 +726,9 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal static unsafe mx* Assign(mx* p, mx* A_0)
+    internal static unsafe mx* Assign(mx* p, mx* _Right)
     {
-        Assign((mz*)p, (mz*)A_0);
+        Assign((mz*)p, (mz*)_Right);
         return p;
     }
 
@@ -739,9 +739,9 @@ internal partial class Module1
 
 
     [SpecialName]
-    internal static unsafe my* Assign(my* p, my* A_0)
+    internal static unsafe my* Assign(my* p, my* _Right)
     {
-        Assign((na*)p, (na*)A_0);
+        Assign((na*)p, (na*)_Right);
         return p;
     }
 
@@ -756,16 +756,16 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal static unsafe nb* Assign(nb* p, nb* A_0)
+    internal static unsafe nb* Assign(nb* p, nb* _Right)
     {
-        Assign((_Iterator_base12*)p, (_Iterator_base12*)A_0);
+        Assign((_Iterator_base12*)p, (_Iterator_base12*)_Right);
         return p;
     }
 
     [SpecialName]
-    internal static unsafe nc* Assign(nc* p, nc* A_0)
+    internal static unsafe nc* Assign(nc* p, nc* _Right)
     {
-        Assign((_Iterator_base12*)p, (_Iterator_base12*)A_0);
+        Assign((_Iterator_base12*)p, (_Iterator_base12*)_Right);
         return p;
     }
 
@@ -1284,7 +1284,7 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal static unsafe dy* Assign(dy* p, dy* A_0)
+    internal static unsafe dy* Assign(dy* p, dy* _Right)
     {
         return p;
     }
