@@ -72,7 +72,7 @@ public unsafe class Module1Tests
     {
         fixed (int* start = new int[32])
         {
-            // AddRef and Release take the interface pointer 56 bytes in; the count is 8 bytes before it.
+            // AddRef and Release take the interface pointer 56 bytes in, 8 bytes past the count.
             var app = (CefAppUnmanagedWrapper*)((nint)start + 56);
             Module1.AddRef(app);
             Module1.AddRef(app);
